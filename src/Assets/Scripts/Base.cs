@@ -1,0 +1,57 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Base : MonoBehaviour
+{
+    [SerializeField]
+    private Color HitColor = Color.red;
+    [SerializeField]
+    private BoxCollider2D[] Bawkses;
+    [SerializeField]
+    private DamagableRedirect[] BawksesDamagable;
+    [SerializeField]
+    private BaseDamagable DamagableRef;
+    [SerializeField]
+    private SpriteRenderer BubbleRef;
+    [SerializeField]
+    private UiGlow BarGlowRef;
+    [SerializeField]
+    private GameObject hitGlowRef;
+
+    private float hpCur = 1f;
+    private Tweener tweenHit;
+    private Tweener tweenHp;
+
+    private void Start()
+    {
+        var left = GlobalBehaviour<ScreenHelper>.Instance.EdgeRight;
+        for (int i = 0; i < Bawkses.Length; i++)
+        {
+            BawksesDamagable[i].TargetRef = DamagableRef;
+            Bawkses[i].transform.position = new Vector3(left, GlobalBehaviour<RailsMgr>.Instance.Rails[i].Position, 0);
+            Bawkses[i].transform.localScale = Bawkses[i].transform.localScale.WithY(GlobalBehaviour<RailsMgr>.Instance.RailH);
+        }
+    }
+
+    public void Hit(float hp)
+    {
+        if (tweenHit != null) tweenHit.Kill(true);
+        if (tweenHp != null) tweenHp.Kill(false);
+
+        hpCur = hp;
+
+        tweenHit = BubbleRef.DOBlendableColor(HitColor, 0.1f).SetLoops(2, LoopType.Yoyo).OnComplete(() => { tweenHit = null; });
+        tweenHp = BubbleRef.DOBlendableColor(Color.white.WithAlpha(hpCur), 0.3f).SetEase(Ease.InOutCubic).OnComplete(() => { tweenHp = null; });
+
+        BarGlowRef.enabled = true;
+        hitGlowRef.SetActive(true);
+    }
+
+    public void DisableBawkses()
+    {
+        for (int i = 0; i < Bawkses.Length; i++)
+        {
+            Bawkses[i].enabled = false;
+        }
+    }
+}
