@@ -1,0 +1,30 @@
+// Stand-in for the platform's sign-in and achievements service (game services SDK): signs in at once, no network.
+using System;
+using UnityEngine;
+
+namespace PlatformServices
+{
+    public static class SignInService
+    {
+        public static bool SignedIn { get; private set; }
+
+        // Whether a sign-in succeeds (the host or a test may set false).
+        public static bool Available = true;
+
+        public static void SignIn(Action<bool> onResult)
+        {
+            SignedIn = Available;
+            onResult(SignedIn);
+        }
+
+        public static void SignOut()
+        {
+            SignedIn = false;
+        }
+
+        public static void ShowAchievements()
+        {
+            Debug.Log("[Services] Achievements shown");
+        }
+    }
+}

@@ -1,0 +1,152 @@
+// Stand-in for UnityEngine.Rect, Bounds, Matrix4x4 and LayerMask (Unity engine): plain value types.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public struct Rect : IEquatable<Rect>
+    {
+        public float x, y, width, height;
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
+        public static Rect zero => new Rect(0, 0, 0, 0);
+        public Vector2 position { get { return new Vector2(x, y); } set { x = value.x; y = value.y; } }
+        public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
+        public Vector2 center { get { return new Vector2(x + width / 2, y + height / 2); } set { x = value.x - width / 2; y = value.y - height / 2; } }
+        public Vector2 min => new Vector2(xMin, yMin);
+        public Vector2 max => new Vector2(xMax, yMax);
+        public float xMin => MathF.Min(x, x + width);
+        public float xMax => MathF.Max(x, x + width);
+        public float yMin => MathF.Min(y, y + height);
+        public float yMax => MathF.Max(y, y + height);
+        public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
+        public bool Contains(Vector3 p) => Contains((Vector2)p);
+        public bool Overlaps(Rect o) => o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax;
+        public static bool operator ==(Rect a, Rect b) => a.Equals(b);
+        public static bool operator !=(Rect a, Rect b) => !a.Equals(b);
+        public bool Equals(Rect o) => x == o.x && y == o.y && width == o.width && height == o.height;
+        public override bool Equals(object o) => o is Rect r && Equals(r);
+        public override int GetHashCode() => HashCode.Combine(x, y, width, height);
+        public override string ToString() => $"(x:{x:F2}, y:{y:F2}, width:{width:F2}, height:{height:F2})";
+    }
+
+    public struct Bounds
+    {
+        public Vector3 center, extents;
+        public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+        public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
+        public Vector3 min { get { return center - extents; } set { SetMinMax(value, max); } }
+        public Vector3 max { get { return center + extents; } set { SetMinMax(min, value); } }
+        public void SetMinMax(Vector3 mn, Vector3 mx) { extents = (mx - mn) * 0.5f; center = mn + extents; }
+        public bool Contains(Vector3 p)
+        {
+            Vector3 a = min, b = max;
+            return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
+        }
+        public bool Intersects(Bounds o)
+        {
+            Vector3 a = min, b = max, c = o.min, d = o.max;
+            return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
+        }
+        public void Encapsulate(Vector3 p) { SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p)); }
+        public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
+        public void Expand(float amount) { extents += Vector3.one * (amount * 0.5f); }
+        public Vector3 ClosestPoint(Vector3 p)
+        {
+            Vector3 a = min, b = max;
+            return new Vector3(Mathf.Clamp(p.x, a.x, b.x), Mathf.Clamp(p.y, a.y, b.y), Mathf.Clamp(p.z, a.z, b.z));
+        }
+        public override string ToString() => $"Center: {center}, Extents: {extents}";
+    }
+
+    public struct Matrix4x4
+    {
+        // Row-major storage: m[row, col] as m{row}{col}.
+        public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
+
+        public float this[int row, int col]
+        {
+            get
+            {
+                switch (row * 4 + col)
+                {
+                    case 0: return m00; case 1: return m01; case 2: return m02; case 3: return m03;
+                    case 4: return m10; case 5: return m11; case 6: return m12; case 7: return m13;
+                    case 8: return m20; case 9: return m21; case 10: return m22; case 11: return m23;
+                    case 12: return m30; case 13: return m31; case 14: return m32; default: return m33;
+                }
+            }
+            set
+            {
+                switch (row * 4 + col)
+                {
+                    case 0: m00 = value; break; case 1: m01 = value; break; case 2: m02 = value; break; case 3: m03 = value; break;
+                    case 4: m10 = value; break; case 5: m11 = value; break; case 6: m12 = value; break; case 7: m13 = value; break;
+                    case 8: m20 = value; break; case 9: m21 = value; break; case 10: m22 = value; break; case 11: m23 = value; break;
+                    case 12: m30 = value; break; case 13: m31 = value; break; case 14: m32 = value; break; default: m33 = value; break;
+                }
+            }
+        }
+
+        public static Matrix4x4 zero => new Matrix4x4();
+        public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
+        public static Matrix4x4 Scale(Vector3 s) => new Matrix4x4 { m00 = s.x, m11 = s.y, m22 = s.z, m33 = 1 };
+        public static Matrix4x4 Translate(Vector3 t) { var m = identity; m.m03 = t.x; m.m13 = t.y; m.m23 = t.z; return m; }
+        public static Matrix4x4 Rotate(Quaternion q)
+        {
+            var m = identity;
+            Vector3 c0 = q * Vector3.right, c1 = q * Vector3.up, c2 = q * Vector3.forward;
+            m.m00 = c0.x; m.m10 = c0.y; m.m20 = c0.z;
+            m.m01 = c1.x; m.m11 = c1.y; m.m21 = c1.z;
+            m.m02 = c2.x; m.m12 = c2.y; m.m22 = c2.z;
+            return m;
+        }
+        public static Matrix4x4 TRS(Vector3 t, Quaternion r, Vector3 s) => Translate(t) * Rotate(r) * Scale(s);
+
+        public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+        {
+            var m = new Matrix4x4();
+            for (int i = 0; i < 4; i++)
+                for (int j = 0; j < 4; j++)
+                    m[i, j] = a[i, 0] * b[0, j] + a[i, 1] * b[1, j] + a[i, 2] * b[2, j] + a[i, 3] * b[3, j];
+            return m;
+        }
+        public static Vector4 operator *(Matrix4x4 a, Vector4 v) => new Vector4(
+            a.m00 * v.x + a.m01 * v.y + a.m02 * v.z + a.m03 * v.w, a.m10 * v.x + a.m11 * v.y + a.m12 * v.z + a.m13 * v.w,
+            a.m20 * v.x + a.m21 * v.y + a.m22 * v.z + a.m23 * v.w, a.m30 * v.x + a.m31 * v.y + a.m32 * v.z + a.m33 * v.w);
+
+        public Vector3 MultiplyPoint(Vector3 p)
+        {
+            var v = this * new Vector4(p.x, p.y, p.z, 1);
+            return new Vector3(v.x, v.y, v.z) / v.w;
+        }
+        public Vector3 MultiplyPoint3x4(Vector3 p) => (Vector3)(this * new Vector4(p.x, p.y, p.z, 1));
+        public Vector3 MultiplyVector(Vector3 p) => (Vector3)(this * new Vector4(p.x, p.y, p.z, 0));
+    }
+
+    public struct LayerMask
+    {
+        // Layer table matching the game's Layers class.
+        static readonly Dictionary<string, int> layers = new Dictionary<string, int>
+        {
+            ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5,
+            ["Friendly"] = 8, ["Enemy"] = 9, ["Boss"] = 10, ["Dead"] = 11, ["Obstacle"] = 12, ["Base"] = 13, ["Shoot"] = 14,
+        };
+        int mask;
+        public int value { get { return mask; } set { mask = value; } }
+        public static implicit operator int(LayerMask m) => m.mask;
+        public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
+        public static int NameToLayer(string name) => name != null && layers.TryGetValue(name, out int l) ? l : -1;
+        public static string LayerToName(int layer)
+        {
+            foreach (var kv in layers) if (kv.Value == layer) return kv.Key;
+            return "";
+        }
+        public static int GetMask(params string[] names)
+        {
+            int m = 0;
+            foreach (var n in names) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
+            return m;
+        }
+    }
+}

@@ -1,0 +1,102 @@
+// Stand-in for UnityEngine.Mathf and UnityEngine.Random (Unity engine): float maths and a seeded random source.
+using System;
+
+namespace UnityEngine
+{
+    public static class Mathf
+    {
+        public const float PI = MathF.PI, Deg2Rad = MathF.PI / 180f, Rad2Deg = 180f / MathF.PI, Epsilon = float.Epsilon;
+        public const float Infinity = float.PositiveInfinity, NegativeInfinity = float.NegativeInfinity;
+        public static float Abs(float f) => MathF.Abs(f);
+        public static int Abs(int v) => Math.Abs(v);
+        public static float Sin(float f) => MathF.Sin(f);
+        public static float Cos(float f) => MathF.Cos(f);
+        public static float Tan(float f) => MathF.Tan(f);
+        public static float Asin(float f) => MathF.Asin(f);
+        public static float Acos(float f) => MathF.Acos(f);
+        public static float Atan(float f) => MathF.Atan(f);
+        public static float Atan2(float y, float x) => MathF.Atan2(y, x);
+        public static float Sqrt(float f) => MathF.Sqrt(f);
+        public static float Pow(float f, float p) => MathF.Pow(f, p);
+        public static float Exp(float p) => MathF.Exp(p);
+        public static float Log(float f) => MathF.Log(f);
+        public static float Log10(float f) => MathF.Log10(f);
+        public static float Sign(float f) => f >= 0 ? 1 : -1;
+        public static float Min(float a, float b) => a < b ? a : b;
+        public static float Max(float a, float b) => a > b ? a : b;
+        public static int Min(int a, int b) => a < b ? a : b;
+        public static int Max(int a, int b) => a > b ? a : b;
+        public static float Min(params float[] v) { float m = v[0]; foreach (var f in v) m = f < m ? f : m; return m; }
+        public static float Max(params float[] v) { float m = v[0]; foreach (var f in v) m = f > m ? f : m; return m; }
+        public static float Floor(float f) => MathF.Floor(f);
+        public static float Ceil(float f) => MathF.Ceiling(f);
+        public static float Round(float f) => MathF.Round(f, MidpointRounding.ToEven);
+        public static int FloorToInt(float f) => (int)MathF.Floor(f);
+        public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
+        public static int RoundToInt(float f) => (int)MathF.Round(f, MidpointRounding.ToEven);
+        public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
+        public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
+        public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
+        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
+        public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0;
+        public static float LerpAngle(float a, float b, float t)
+        {
+            float d = Repeat(b - a, 360);
+            if (d > 180) d -= 360;
+            return a + d * Clamp01(t);
+        }
+        public static float MoveTowards(float c, float target, float maxDelta) =>
+            Abs(target - c) <= maxDelta ? target : c + Sign(target - c) * maxDelta;
+        public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
+        public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
+        public static float SmoothStep(float from, float to, float t) { t = Clamp01(t); t = t * t * (3 - 2 * t); return from + (to - from) * t; }
+        public static float DeltaAngle(float c, float target) { float d = Repeat(target - c, 360); return d > 180 ? d - 360 : d; }
+        public static bool Approximately(float a, float b) =>
+            Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8);
+        public static float SmoothDamp(float c, float target, ref float velocity, float smoothTime, float maxSpeed = Infinity)
+        {
+            return SmoothDamp(c, target, ref velocity, smoothTime, maxSpeed, Time.deltaTime);
+        }
+        public static float SmoothDamp(float c, float target, ref float velocity, float smoothTime, float maxSpeed, float dt)
+        {
+            smoothTime = Max(0.0001f, smoothTime);
+            float o = 2f / smoothTime, x = o * dt, e = 1f / (1 + x + 0.48f * x * x + 0.235f * x * x * x);
+            float change = c - target, orig = target, maxChange = maxSpeed * smoothTime;
+            change = Clamp(change, -maxChange, maxChange);
+            target = c - change;
+            float temp = (velocity + o * change) * dt;
+            velocity = (velocity - o * temp) * e;
+            float r = target + (change + temp) * e;
+            if (orig - c > 0 == r > orig) { r = orig; velocity = (r - orig) / dt; }
+            return r;
+        }
+    }
+
+    public static class Random
+    {
+        static System.Random rng = new System.Random();
+        public static void InitState(int seed) { rng = new System.Random(seed); }
+        public static float value => (float)rng.NextDouble();
+        // Unity: float max inclusive, int max exclusive (min returned when max <= min).
+        public static float Range(float min, float max) => min + (max - min) * (float)rng.NextDouble();
+        public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
+        public static Vector2 insideUnitCircle
+        {
+            get { float a = value * 2 * MathF.PI, r = MathF.Sqrt(value); return new Vector2(MathF.Cos(a) * r, MathF.Sin(a) * r); }
+        }
+        public static Vector3 insideUnitSphere
+        {
+            get
+            {
+                while (true)
+                {
+                    var v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
+                    if (v.sqrMagnitude <= 1) return v;
+                }
+            }
+        }
+        public static Vector3 onUnitSphere => insideUnitSphere.normalized;
+        public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
+    }
+}
