@@ -1,7 +1,5 @@
-using CielaSpike;
 using Lean;
 using System;
-using System.Diagnostics;
 using UnityEngine;
 
 public class PlayerInput : GlobalBehaviour<PlayerInput>, IGlobal

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using VoxelBusters.RuntimeSerialization;
 
 public class ScreenMenuDebug : ScreenMenuBase
 {
