@@ -1,0 +1,8 @@
+public enum EDamageSource
+{
+    Bullet,
+    Spell,
+    Explosion,
+    UnitAttack,
+    Heal
+}

@@ -1,0 +1,4 @@
+public interface IDamagable
+{
+    void ApplyDamage(float dmg, EDamageSource source, bool overTime = false);
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// A notification button on the map whose badge shows while a gold mine has gold to collect.
+/// </summary>
+public class UiButtonCollectNotification : MonoBehaviour
+{
+	[SerializeField]
+	private GameObject BadgeRef;
+
+	private void Update()
+	{
+		bool any = false;
+		if (GlobalBehaviour<CollectGoldMgr>.HasInstance)
+		{
+			for (int i = 0; i < CollectGoldMgr.MineNum; i++)
+			{
+				any |= GlobalBehaviour<CollectGoldMgr>.Instance.GetMine(i).AccumulatedGold > 0;
+			}
+		}
+
+		if (BadgeRef.activeSelf != any)
+		{
+			BadgeRef.SetActive(any);
+		}
+	}
+}

@@ -1,0 +1,4 @@
+public interface ISwipable
+{
+    void TouchSwipe(int gestureId);
+}

@@ -1,0 +1,6 @@
+public interface IPoolable
+{
+    void OnCreated();
+    void OnPooled();
+    void OnUnpooled();
+}

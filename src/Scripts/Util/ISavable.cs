@@ -1,0 +1,6 @@
+public interface ISavable
+{
+    string Key { get; set; }
+    void Load();
+    void Save();
+}
