@@ -1,0 +1,9 @@
+/// <summary>
+/// The Gameplay scene.
+/// </summary>
+public static class GameplayScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The MainMenu scene: the loaders, the screen manager with its screens, and the overlays.
+/// </summary>
+public static class MainMenuScene
+{
+    public static void Build()
+    {
+        global::Build.Add<SettingsLoader>("SettingsLoader", null);
+        global::Build.Add<ProfileLoader>("ProfileLoader", null);
+        global::Build.Add<SpellLoader>("SpellLoader", null);
+        global::Build.Add<PrivevioServices>("PrivevioServices", null);
+
+        Transform canvas = global::Build.Go("Canvas", null, typeof(RectTransform), typeof(Canvas)).transform;
+        ScreenMgrMenu mgr = global::Build.Add<ScreenMgrMenu>("ScreenMgrMenu", null);
+        global::Build.Set(mgr,
+            "ScrTitle", Title(canvas),
+            "ScrLevelSelect", Screen<ScreenLevelSelect>("ScrLevelSelect", canvas, false, true),
+            "ScrAreYouSure", Screen<ScreenMenuAreYouSure>("ScrAreYouSure", canvas, true, false, "Are you sure you want to quit?"),
+            "overlays", Overlays(canvas, mgr));
+    }
+
+    /// <summary>
+    /// A menu screen, closed until pushed, in a window whose buttons raise its events.
+    /// </summary>
+    public static T Screen<T>(string name, Transform canvas, bool showBack = true, bool showCoins = true, string title = null) where T : ScreenMenuBase
+    {
+        GameObject go = global::Build.Go(name, canvas, typeof(RectTransform));
+        Window window = global::Build.Add<Window>("Window", go.transform,
+            "buttonBack", global::Build.Button("Back", go.transform),
+            "buttonNext", global::Build.Button("Next", go.transform),
+            "buttonRestart", global::Build.Button("Restart", go.transform));
+        if (title != null)
+        {
+            global::Build.Label("Title", go.transform, title);
+        }
+        go.SetActive(false);
+        return global::Build.Set(go.AddComponent<T>(), "WindowRef", window, "CanvasRef", canvas.GetComponent<Canvas>(), "showBack", showBack, "showCoins", showCoins);
+    }
+
+    private static ScreenTitle Title(Transform canvas)
+    {
+        ScreenTitle title = Screen<ScreenTitle>("ScrTitle", canvas, false, false);
+        RuntimeAnimatorController fx = new RuntimeAnimatorController();
+        fx.states.Add(new AnimatorStateData { name = "fx", length = 1f });
+        Animator anim = title.gameObject.AddComponent<Animator>();
+        anim.runtimeAnimatorController = fx;
+        GameObject tap = global::Build.Go("TapToPlay", title.transform);
+        global::Build.Label("Label", tap.transform, "Tap to play");
+        global::Build.Button("Tap", title.transform, title.OpenSelect);
+        return global::Build.Set(title, "AnimRef", anim, "TaptoPlay", tap);
+    }
+
+    private static MenuOverlays Overlays(Transform canvas, ScreenMgrMenu mgr)
+    {
+        Transform root = global::Build.Go("Overlays", canvas, typeof(RectTransform)).transform;
+        GameObject gold = global::Build.Go("Gold", root);
+        global::Build.Label("Label", gold.transform);
+        GameObject notify = global::Build.Go("Notify", root);
+        GameObject stars = global::Build.Go("Stars", root);
+        global::Build.Set(stars.AddComponent<StarsOverlay>(), "labelStars", global::Build.Label("Label", stars.transform));
+        stars.SetActive(false);
+        return global::Build.Set(global::Build.Add<MenuOverlays>("MenuOverlays", canvas),
+            "overlaysParent", root.gameObject,
+            "buttonBack", global::Build.Button("Back", root, mgr.BackClicked),
+            "gold", gold,
+            "buttonShop", global::Build.Button("Shop", root),
+            "lockShop", global::Build.Go("LockShop", root),
+            "buttonDefense", global::Build.Button("Defense", root),
+            "lockDefense", global::Build.Go("LockDefense", root),
+            "buttonSettings", global::Build.Button("Settings", root, mgr.Settings_OnClicked),
+            "buttonComic", global::Build.Button("Comic", root),
+            "buttonNotify", global::Build.Set(notify.AddComponent<UiButtonCollectNotification>(), "BadgeRef", global::Build.Go("Badge", notify.transform)),
+            "stars", stars.GetComponent<StarsOverlay>());
+    }
+}
