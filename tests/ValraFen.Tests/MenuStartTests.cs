@@ -1,0 +1,108 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MenuStartTests : EngineTest
+{
+    public MenuStartTests()
+    {
+        Host.RegisterScenes();
+    }
+
+    private static void Start(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        EngineLoop.Run(2f);
+    }
+
+    [Fact]
+    public void FirstRunShowsTheComicOnceThenTheMenu()
+    {
+        Start(Scenes.Start);
+        Assert.True(Scenes.IsLoaded(Scenes.Comic));
+
+        Host.Click(Host.Find("Comic/Tap"));
+        EngineLoop.Step();
+        Assert.True(Scenes.IsLoaded(Scenes.MainMenu));
+
+        EngineLoop.Reset();
+        Start(Scenes.Start);
+        Assert.True(Scenes.IsLoaded(Scenes.MainMenu));
+    }
+
+    [Fact]
+    public void TapOnStartSkipsTheWait()
+    {
+        SceneManager.LoadScene(Scenes.Start);
+        EngineLoop.Step();
+        Host.Click(Host.Find("Start"));
+        EngineLoop.Step();
+        Assert.True(Scenes.IsLoaded(Scenes.Comic));
+    }
+
+    [Fact]
+    public void MenuOpensTitleThenLevelSelectAndBackAsksBeforeQuitting()
+    {
+        Start(Scenes.MainMenu);
+        ScreenMgrMenu mgr = ScreenMgrMenu.Instance;
+        Assert.True(mgr.IsOnTop(mgr.ScrTitle));
+        Assert.NotNull(ProfileLoader.Instance.Active);
+
+        Host.Click(Host.Find("Canvas/ScrTitle/Tap"));
+        Assert.True(mgr.IsOnTop(mgr.ScrLevelSelect));
+
+        Host.Execute("back");
+        Assert.True(mgr.IsOnTop(mgr.ScrTitle));
+        Host.Execute("back");
+        Assert.True(mgr.IsOnTop(mgr.ScrAreYouSure));
+        Assert.True(mgr.IsOpened(mgr.ScrTitle));
+
+        Host.Click(Host.Find("Canvas/ScrAreYouSure/Back"));
+        Assert.True(mgr.IsOnTop(mgr.ScrTitle));
+        Assert.False(EngineLoop.QuitRequested);
+
+        mgr.Pop();
+        Assert.True(mgr.IsOnTop(mgr.ScrAreYouSure));
+        Host.Click(Host.Find("Canvas/ScrAreYouSure/Next"));
+        Assert.True(EngineLoop.QuitRequested);
+    }
+
+    [Fact]
+    public void MapOpensRightAfterTheTitleWhenAsked()
+    {
+        PrivevioLoader.OpenMap = true;
+        Start(Scenes.MainMenu);
+
+        ScreenMgrMenu mgr = ScreenMgrMenu.Instance;
+        Assert.True(mgr.IsOnTop(mgr.ScrLevelSelect));
+        Assert.False(PrivevioLoader.OpenMap);
+    }
+
+    [Fact]
+    public void ProfileKeepsItsValuesAcrossSaveAndLoadAndStartsWithDefaults()
+    {
+        Profile fresh = new Profile(0);
+        Assert.Equal(0, fresh.LevelUnlocked.Value);
+        Assert.Equal(-1, fresh.StoryShown.Value);
+        Assert.False(fresh.AnySpellUnlocked);
+        Assert.Null(fresh.GetReward(0));
+
+        fresh.Gold.Value = 250;
+        fresh.Stars[3].Value = StarsHelper.EncodeStars(true, false, true);
+        fresh.SpellsUnlocked[SpellBook.FireballId].Value = true;
+        fresh.SetReward(2, new LevelReward());
+        fresh.Save();
+
+        Profile other = new Profile(1);
+        other.Load();
+        Assert.Equal(0, other.Gold.Value);
+
+        Profile loaded = new Profile(0);
+        loaded.Load();
+        Assert.Equal(250, loaded.Gold.Value);
+        Assert.Equal(2, loaded.CountStars());
+        Assert.True(loaded.AnySpellUnlocked);
+        Assert.True(loaded.HasReward(2));
+        Assert.False(loaded.HasReward(3));
+    }
+}
