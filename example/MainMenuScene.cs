@@ -18,9 +18,11 @@ public static class MainMenuScene
         ScreenMgrMenu mgr = global::Build.Add<ScreenMgrMenu>("ScreenMgrMenu", null);
         global::Build.Set(mgr,
             "ScrTitle", Title(canvas),
-            "ScrLevelSelect", Screen<ScreenLevelSelect>("ScrLevelSelect", canvas, false, true),
             "ScrAreYouSure", Screen<ScreenMenuAreYouSure>("ScrAreYouSure", canvas, true, false, "Are you sure you want to quit?"),
             "overlays", Overlays(canvas, mgr));
+        MenuMapScenePart.Add(mgr, canvas);
+        MenuShopScenePart.Add(mgr, canvas);
+        MenuStoryScenePart.Add(mgr, canvas);
     }
 
     /// <summary>
@@ -67,9 +69,9 @@ public static class MainMenuScene
             "overlaysParent", root.gameObject,
             "buttonBack", global::Build.Button("Back", root, mgr.BackClicked),
             "gold", gold,
-            "buttonShop", global::Build.Button("Shop", root),
+            "buttonShop", global::Build.Button("Shop", root, () => mgr.Push(mgr.ScrShop)),
             "lockShop", global::Build.Go("LockShop", root),
-            "buttonDefense", global::Build.Button("Defense", root),
+            "buttonDefense", global::Build.Button("Defense", root, () => mgr.Push(mgr.ScrDefense)),
             "lockDefense", global::Build.Go("LockDefense", root),
             "buttonSettings", global::Build.Button("Settings", root, mgr.Settings_OnClicked),
             "buttonComic", global::Build.Button("Comic", root),

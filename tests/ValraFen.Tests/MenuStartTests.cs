@@ -74,7 +74,7 @@ public class MenuStartTests : EngineTest
         Start(Scenes.MainMenu);
 
         ScreenMgrMenu mgr = ScreenMgrMenu.Instance;
-        Assert.True(mgr.IsOnTop(mgr.ScrLevelSelect));
+        Assert.True(mgr.IsOpened(mgr.ScrLevelSelect));
         Assert.False(PrivevioLoader.OpenMap);
     }
 
