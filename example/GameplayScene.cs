@@ -1,9 +1,209 @@
+using System.Linq;
+using EnergyBarToolkit;
+using UnityEngine;
+using UnityEngine.UI;
+using B = Build;
+using P = GameplayPrefabs;
+
 /// <summary>
-/// The Gameplay scene.
+/// The Gameplay scene: the camera, the playfield's managers and pools, the base and the mages, the HUD and the screens.
+/// ScreenMgrGame starts the level in its Start, so it comes after those that subscribe in theirs; the chains read the
+/// level in their Start and AfterStartCallback (which ends GameplaySceneArgs) comes last.
 /// </summary>
 public static class GameplayScene
 {
     public static void Build()
     {
+        P.Root = B.Go("Prefabs", null).transform;
+        P.Root.gameObject.SetActive(false);
+
+        Camera cam = B.Go("Main Camera", null).AddComponent<Camera>();
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0f, 0f, -10f);
+        B.Add<ScreenHelper>("ScreenHelper", null, "CamRef", cam);
+        B.Add<SettingsLoader>("SettingsLoader", null);
+        B.Add<ProfileLoader>("ProfileLoader", null);
+        B.Add<SpellLoader>("SpellLoader", null);
+
+        Transform railsRoot = B.Go("Rails", null).transform;
+        Rail[] rails = new Rail[RailsMgr.RailsNum];
+        for (int i = 0; i < rails.Length; i++)
+        {
+            rails[i] = B.Add<Rail>("Rail" + i, railsRoot);
+            rails[i].transform.position = new Vector3(0f, -1.2f - i);
+        }
+        B.Set(railsRoot.gameObject.AddComponent<RailsMgr>(), "Rails", rails);
+
+        if (Resources.Load<LevelProp>("Props/Cobweb") == null)
+        {
+            P.Props();
+        }
+        Transform level = B.Go("Level", null).transform;
+        B.Set(level.gameObject.AddComponent<LevelMgr>(), "SequenceData", Resources.Load<UnitSequences>("UnitSequences"),
+            "BackgroundRef", B.Add<SpriteRenderer>("Background", level), "LevelPropsRoot", B.Go("Props", level).transform);
+        B.Add<ObstacleMgr>("ObstacleMgr", null, "Prefab", P.Obstacle());
+        B.Add<SequenceSpawner>("SequenceSpawner", null);
+        B.Add<PlayerState>("PlayerState", null, "MapDataRef", Resources.Load<MapData>("MapData"));
+        B.Add<PlayerScore>("PlayerScore", null);
+        B.Add<DebugLevelInfo>("DebugLevelInfo", null);
+
+        Pool<HpBarMgr>(P.HpBar(), 20);
+        Pool<FakeTargetMgr>(P.Add<FakeTarget>(), 2);
+        Pool<FakeTargetShootMgr>(P.Add<FakeTargetShoot>(), 2);
+        B.Add<FxMetaMgr>("FxMetaMgr", null, "blood", P.Fx<FxBlood>(), "crit", Crit(), "bulletExplosion", P.Fx<FxBulletExplosion>(),
+            "explosion", P.Fx<FxExplosion>(), "alienRay", P.Fx<FxAlienRay>());
+        B.Add<FxGuiMetaMgr>("FxGuiMetaMgr", null, "comicBubble", P.Fx<FxGuiComicBubble>(1f), "progressGlow", P.Fx<FxGuiProgressGlow>(),
+            "stars", P.Fx<FxGuiStars>(), "x2", P.Fx<FxGuiX2>());
+        B.Add<StatusEffectMetaMgr>("StatusEffectMetaMgr", null, "stun", P.Add<StatusStun>(), "heal", P.Add<StatusHeal>(), "shooting", P.Add<StatusShooting>());
+        B.Add<SpellEffectMetaMgr>("SpellEffectMetaMgr", null, "blizzard", P.Add<SpellBlizzard>(), "fireball", P.Add<SpellFireballFalling>(),
+            "fireballSmall", P.Add<SpellFireballFallingSmall>());
+
+        Transform canvas = B.Go("Canvas", null, typeof(RectTransform), typeof(Canvas)).transform;
+        Transform hud = B.Go("Hud", canvas, typeof(RectTransform)).transform;
+        Hero[] heroes = Heroes();
+        B.Set(Pool<BulletMgr>(Bullet(), 10), "GunRefs", System.Array.ConvertAll(heroes, h => h.transform));
+        EnergyBar bossBar = Bar("BossBar", hud);
+        bossBar.gameObject.SetActive(false);
+        B.Set(Pool<UnitMgr>(P.Unit(), 10), "BossBarRef", bossBar, "ActiveHolder", B.Go("Units", null).transform);
+        Player(cam, heroes);
+        Base(hud);
+        Progress(hud);
+        ScreenMgrGame screens = B.Add<ScreenMgrGame>("ScreenMgrGame", null);
+        B.Set(screens, "ScrCompleted", MainMenuScene.Screen<ScreenCompleted>("ScrCompleted", canvas, false, false), "ScrConsole", DebugConsoleUi.BuildConsole(canvas));
+
+        B.Add<ChainsGenerator>("Chains", null, "Prefab", P.ChainLink());
+        B.Add<CameraShake>("CameraShake", null, "target", new[] { cam.transform });
+        B.Add<AfterStartCallback>("AfterStartCallback", null);
+    }
+
+    private static T Pool<T>(Object prefab, int count) where T : Component
+    {
+        T pool = B.Add<T>(typeof(T).Name, null, "Prefab", prefab, "InitGlobal", true, "MaxObjects", count);
+        return B.Set(pool, "PoolHolder", pool.transform);
+    }
+
+    private static EnergyBar Bar(string name, Transform parent)
+    {
+        return B.Go(name, parent, typeof(RectTransform)).AddComponent<EnergyBar>();
+    }
+
+    private static FxCrit Crit()
+    {
+        FxCrit crit = P.Add<FxCrit>();
+        return B.Set(crit, "tweenIn", Tween(crit, Vector3.zero, Vector3.one, "TweenInEnded"), "tweenOut", Tween(crit, Vector3.one, Vector3.zero, "TweenOutEnded"));
+    }
+
+    private static TweenScale Tween(FxCrit crit, Vector3 from, Vector3 to, string ended)
+    {
+        TweenScale tween = B.Set(crit.gameObject.AddComponent<TweenScale>(), "From", from, "To", to, "EventReceiver", crit.gameObject, "CallWhenFinished", ended);
+        tween.enabled = false;
+        return tween;
+    }
+
+    private static Bullet Bullet()
+    {
+        Bullet bullet = P.Add<Bullet>();
+        Rigidbody2D body = bullet.gameObject.AddComponent<Rigidbody2D>();
+        body.isKinematic = true;
+        BezierMovement move = B.Set(bullet.gameObject.AddComponent<BezierMovement>(), "bodyRef", body, "CurveRef", AnimationCurve.Constant(0f, 1f, 1f));
+        return B.Set(bullet, "MoveRef", move);
+    }
+
+    /// <summary>
+    /// The player's input (its modes and finger trails), attack and spells, and the bullets' bounds.
+    /// </summary>
+    private static void Player(Camera cam, Hero[] heroes)
+    {
+        GameObject go = B.Go("Player", null);
+        B.Add<PlayerAttack>("PlayerAttack", go.transform);
+        B.Set(go.AddComponent<PlayerSpells>(), "CastRefs", new SpellCastBase[] { P.Add<SpellCastFireball>(), P.Add<SpellCastBase>(), P.Add<SpellCastBlizzard>() }, "HeroRefs", heroes);
+        FingerTrails trails = B.Add<FingerTrails>("Trails", go.transform);
+        B.Set(trails, "TrailRefs", new[] { B.Go("Trail0", trails.transform).transform, B.Go("Trail1", trails.transform).transform });
+        B.Set(go.AddComponent<PlayerInput>(), "TrailRef", trails, "camInput", cam, "modeShootNormal", Mode<InputModeShoot>(go),
+            "modeShootPointer", Mode<InputModeShootPointer>(go), "modeDrag", Mode<InputModeDrag>(go),
+            "modeCastGesture", Mode<InputModeCastGesture>(go), "modeCastButton", Mode<InputModeCastButton>(go));
+        Transform barrier = B.Go("BulletBarrier", null).transform;
+        B.Set(barrier.gameObject.AddComponent<BulletBarrier>(), "EdgeTop", Edge(barrier, 0f, 5f), "EdgeLeft", Edge(barrier, -9f, 0f),
+            "EdgeBottom", Edge(barrier, 0f, -5f), "EdgeRight", Edge(barrier, 9f, 0f));
+    }
+
+    private static T Mode<T>(GameObject go) where T : InputModeBase
+    {
+        T mode = go.AddComponent<T>();
+        mode.enabled = false;
+        return mode;
+    }
+
+    private static Transform Edge(Transform parent, float x, float y)
+    {
+        Transform edge = B.Go("Edge", parent).transform;
+        edge.position = new Vector3(x, y);
+        return edge;
+    }
+
+    /// <summary>
+    /// The three mages behind the base, slot i casting spell i.
+    /// </summary>
+    private static Hero[] Heroes()
+    {
+        Hero[] heroes = new Hero[SpellBook.Count];
+        for (int i = 0; i < heroes.Length; i++)
+        {
+            GameObject go = B.Go("Hero" + i, null, typeof(Animator));
+            go.transform.position = new Vector3(8.2f, 1.5f + i);
+            HeroCooldown cooldown = B.Add<HeroCooldown>("Cooldown", go.transform, "Gradients", new[] { new Gradient(), new Gradient(), new Gradient(), new Gradient() },
+                "CurveSize", AnimationCurve.Constant(0f, 1f, 0f), "CurveRot", AnimationCurve.Linear(0f, 0f, 1f, 1f));
+            B.Set(cooldown, "Sprites", new[] { 0, 1, 2, 3 }.Select(n => B.Add<SpriteRenderer>("Ring" + n, cooldown.transform)).ToArray());
+            heroes[i] = B.Set(go.AddComponent<Hero>(), "animRef", go.GetComponent<Animator>(), "CooldownRef", cooldown, "Slot", i);
+        }
+        return heroes;
+    }
+
+    /// <summary>
+    /// The base: a box on each rail (layer Base) passing damage to its hp, shown on the HUD's bar.
+    /// </summary>
+    private static void Base(Transform hud)
+    {
+        GameObject go = B.Go("Base", null);
+        BoxCollider2D[] boxes = new BoxCollider2D[RailsMgr.RailsNum];
+        DamagableRedirect[] redirects = new DamagableRedirect[boxes.Length];
+        for (int i = 0; i < boxes.Length; i++)
+        {
+            GameObject box = B.Go("Box" + i, go.transform, typeof(BoxCollider2D), typeof(DamagableRedirect));
+            box.layer = Layers.Base;
+            boxes[i] = box.GetComponent<BoxCollider2D>();
+            redirects[i] = box.GetComponent<DamagableRedirect>();
+        }
+        EnergyBar bar = Bar("BaseBar", hud);
+        UiGlow glow = B.Set(bar.gameObject.AddComponent<UiGlow>(), "Tweener", AnimationCurve.Linear(0f, 1f, 1f, 0f), "Once", true);
+        glow.enabled = false;
+        GameObject hitGlow = B.Go("HitGlow", go.transform);
+        hitGlow.SetActive(false);
+        BaseDamagable hp = go.AddComponent<BaseDamagable>();
+        Base baseRef = B.Set(go.AddComponent<Base>(), "Bawkses", boxes, "BawksesDamagable", redirects, "DamagableRef", hp,
+            "BubbleRef", B.Add<SpriteRenderer>("Bubble", go.transform), "BarGlowRef", glow, "hitGlowRef", hitGlow);
+        B.Set(hp, "BaseRef", baseRef, "BarHp", bar, "BarRenderRef", bar.gameObject.AddComponent<RepeatedRendererUGUI>());
+    }
+
+    /// <summary>
+    /// The level's progress bar with its wave separators, and the survivors counter with its stars.
+    /// </summary>
+    private static void Progress(Transform hud)
+    {
+        EnergyBar bar = Bar("Progress", hud);
+        RectTransform separators = (RectTransform)B.Go("Separators", bar.transform, typeof(RectTransform)).transform;
+        B.Go("Background", separators, typeof(RectTransform));
+        B.Set(bar.gameObject.AddComponent<LevelProgress>(), "TweenerRef", bar, "BarRef", bar, "SeparatorParent", separators,
+            "SeparatorPrefab", B.Go("Separator", P.Root, typeof(RectTransform), typeof(Image)), "SeparatorOnRef", Resources.Load<Sprite>("SeparatorOn"),
+            "separatorEnd", B.Go("End", bar.transform, typeof(RectTransform)).transform);
+
+        Transform survivors = B.Go("Survivors", hud, typeof(RectTransform)).transform;
+        StarsController stars = B.Add<StarsController>("Stars", survivors);
+        for (int i = 1; i <= 3; i++)
+        {
+            B.Set(stars, "animStarTier" + i, P.Anim(B.Go("Star" + i, stars.transform), 0.5f));
+        }
+        B.Set(survivors.gameObject.AddComponent<SurvivorsCounter>(), "LabelRef", B.Label("Label", survivors), "IconRef",
+            B.Go("Icon", survivors, typeof(RectTransform)).AddComponent<Image>(), "StarsRef", stars);
     }
 }

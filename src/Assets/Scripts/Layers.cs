@@ -8,5 +8,6 @@ public static class Layers
     public const int Boss = 10;
     public const int Dead = 11;
     public const int Obstacle = 12;
+    public const int Base = 13;
     public const int Shoot = 14;
 }

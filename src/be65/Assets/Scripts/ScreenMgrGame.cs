@@ -25,4 +25,17 @@ public class ScreenMgrGame : ScreenMgr<ScreenMgrGame>
     /// The in-level tutorial screen.
     /// </summary>
     public ScreenBase ScrTutorial;
+
+    /// <summary>
+    /// Starts the level after the others subscribed in their Start: the settings, the profile, endless and the level
+    /// named by <see cref="GameplaySceneArgs"/> (it destroys itself after start), else the level last played or 0.
+    /// </summary>
+    private void Start()
+    {
+        GameplaySceneArgs args = GameplaySceneArgs.Exists ? GameplaySceneArgs.Get() : null;
+        GlobalBehaviour<SettingsLoader>.Instance.Load();
+        GlobalBehaviour<ProfileLoader>.Instance.Load(args != null ? Mathf.Max(args.ProfileId, 0) : 0);
+        GlobalBehaviour<PlayerState>.Instance.Endless = args != null && args.Endless;
+        GlobalBehaviour<LevelMgr>.Instance.Level = args != null && args.Level >= 0 ? args.Level : Mathf.Max(LevelMgr.LevelLastPlayed, 0);
+    }
 }

@@ -1,0 +1,51 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelLoadTests : LevelTest
+{
+    [Fact]
+    public void LoadingALevelGivesItsWavesUnitsSeparatorsAndHealth()
+    {
+        // Level 9: 3 aliens and a dwarf, then 4 aliens, a dwarf and a mini boss (hp 10 + bonus 10).
+        Play(9);
+        Assert.Equal(9, Level.Level);
+        Assert.Equal(2, Level.WavesCount);
+        Assert.Equal(10, Level.UnitsCount);
+        Assert.Equal(2, Level.FriendCount);
+        Assert.Equal(new[] { 0.4f }, Level.WaveSeparators);
+        Assert.Equal((9f + 12f + 20f) * 1.05f, Level.HealthSum, 3);
+        Assert.Equal("Forest", Level.Theme.name);
+        Assert.NotNull(Host.Find("Level/Background").GetComponent<SpriteRenderer>().sprite);
+    }
+
+    [Fact]
+    public void TheSameLevelAndWaveGenerateTheSameUnits()
+    {
+        LevelData data = Resources.Load<LevelData>(LevelMgr.GetLevelPath(29));
+        LevelTheme theme = Resources.Load<LevelTheme>("Themes/Forest");
+        string[] Units(int wave) => new WaveGenerator(ScriptableObject.CreateInstance<UnitSequences>())
+            .GenerateWave(theme, data.Waves[wave], 29, wave).Units.Select(u => u.Stats.name + u.Rail + u.IsMiniBoss).ToArray();
+
+        Assert.Equal(Units(2), Units(2));
+        Assert.Equal(9, Units(2).Length);
+    }
+
+    [Fact]
+    public void ObstaclesLandOnTheSamePlacesOnlyUpToTheBarrierColumn()
+    {
+        Play(35);
+        Vector3[] placed = Object.FindObjectsOfType<Obstacle>().Select(o => o.transform.position).ToArray();
+        Assert.Equal(3, placed.Length);
+
+        Play(35);
+        Assert.Equal(placed, Object.FindObjectsOfType<Obstacle>().Select(o => o.transform.position).ToArray());
+
+        RailsMgr rails = RailsMgr.Instance;
+        ObstacleMgr.Instance.RecycleAll();
+        ObstacleMgr.Instance.Init(new System.Random(1));
+        ObstacleMgr.Instance.SpawnRandom(30, 0);
+        float lastX = rails.Columns[rails.BarrierMaxColumn - 1];
+        Assert.All(Object.FindObjectsOfType<Obstacle>(), o => Assert.True(o.transform.position.x >= lastX - 0.01f));
+    }
+}
