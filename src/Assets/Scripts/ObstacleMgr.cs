@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// Places a level's barriers and dynamites on the rails, in the columns up to RailsMgr.BarrierMaxColumn.
+/// Places a level's barriers (their hp the profile's ObstacleHp skill) and dynamites on the rails, in the columns up to RailsMgr.BarrierMaxColumn.
 public class ObstacleMgr : GlobalBehaviour<ObstacleMgr>, IGlobal
 {
     [SerializeField]
     private Obstacle Prefab;
-    [SerializeField]
-    private float BarrierHp = 10f;
     [SerializeField]
     private float DynamiteHp = 1f;
 
@@ -41,6 +39,8 @@ public class ObstacleMgr : GlobalBehaviour<ObstacleMgr>, IGlobal
     {
         var theme = GlobalBehaviour<LevelMgr>.Instance.Theme;
         var rails = GlobalBehaviour<RailsMgr>.Instance;
+        var loader = GlobalBehaviour<ProfileLoader>.Instance;
+        float barrierHp = loader.SkillDataRef.GetValue(SkillsData.ESkill.ObstacleHp, loader.Active.ObstaclesLevel.Value);
         var taken = new List<Vector3>();
         for (int i = 0; i < barrierNum + dynamitesNum; i++)
         {
@@ -62,7 +62,7 @@ public class ObstacleMgr : GlobalBehaviour<ObstacleMgr>, IGlobal
             int sprite = rng.Next(0, normal.Length);
             var obstacle = Get();
             obstacle.transform.position = pos;
-            obstacle.Setup(normal[sprite], destroyed[sprite], dynamite, dynamite ? DynamiteHp : BarrierHp);
+            obstacle.Setup(normal[sprite], destroyed[sprite], dynamite, dynamite ? DynamiteHp : barrierHp);
         }
     }
 

@@ -32,6 +32,10 @@ public class UnitMgr : PoolBehaviour<UnitMgr, UnitPoolable>, IGlobal
         refs.SpriteRef.sortingLayerID = rail.SortingLayer;
         refs.ShadowRef.SetSprite(GlobalBehaviour<LevelMgr>.Instance.Theme.Shadow);
 
+        if (ActiveHolder != null)
+        {
+            poolable.transform.SetParent(ActiveHolder, false);
+        }
         poolable.gameObject.SetActive(true);
         poolable.OnSpawned();
 
