@@ -25,6 +25,7 @@ public static class Host
         SceneManager.RegisterScene(Scenes.Comic, StartScenes.BuildComic);
         SceneManager.RegisterScene(Scenes.MainMenu, MainMenuScene.Build);
         SceneManager.RegisterScene(Scenes.Gameplay, GameplayScene.Build);
+        SceneManager.RegisterScene(Scenes.CsvTest, CsvTestScene.Build);
     }
 
     /// <summary>
@@ -70,7 +71,7 @@ public static class Host
                     Touch(words[1], int.Parse(words[2]), new Vector3(Num(words[3]), Num(words[4])));
                     break;
                 case "get":
-                    Console.WriteLine("{0} = {1}", words[2], Format(Get(Find(words[1]), words[2])));
+                    Console.WriteLine("{0} = {1}", words.Last(), Format(words.Length == 2 ? Static(words[1]) : Get(Find(words[1]), words[2])));
                     return true;
                 case "call":
                     object result = Call(Find(words[1]), words[2], words.Skip(3).ToArray());
@@ -156,15 +157,24 @@ public static class Host
                 text.AppendLine("Screens: " + string.Join(" < ", stack.Cast<Object>().Reverse().Select(s => s.name)));
             }
         }
-        foreach (Graphic label in Object.FindObjectsOfType<Graphic>().Where(g => g is Text || g is TMP_Text))
+        foreach (Graphic label in Object.FindObjectsOfType<Graphic>())
         {
-            string value = label is Text ? ((Text)label).text : ((TMP_Text)label).text;
+            string value = label is Text ? ((Text)label).text : label is TMP_Text ? ((TMP_Text)label).text : Tint(label.color);
             if (!string.IsNullOrEmpty(value))
             {
                 text.AppendLine(Path(label.transform) + ": " + value.Replace("\n", " / "));
             }
         }
         return text.ToString();
+    }
+
+    /// <summary>
+    /// The colour of a tinted image (e.g. a star on or off), null for a white one.
+    /// </summary>
+    private static string Tint(Color c)
+    {
+        PropertyInfo named = typeof(Color).GetProperties(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(p => (Color)p.GetValue(null) == c);
+        return c.r + c.g + c.b >= 3f ? null : named != null ? named.Name : c.ToString();
     }
 
     private static string Path(Transform t)
@@ -194,6 +204,17 @@ public static class Host
             }
         }
         throw new MissingMemberException(member + " on " + go.name);
+    }
+
+    /// <summary>
+    /// A static field or property, "Type.Member", of the game or the stand-ins (e.g. MasterAudio.MasterVolumeLevel).
+    /// </summary>
+    public static object Static(string name)
+    {
+        int dot = name.LastIndexOf('.');
+        Type type = typeof(Object).Assembly.GetTypes().Concat(typeof(Scenes).Assembly.GetTypes()).FirstOrDefault(t => t.Name == name.Substring(0, dot));
+        MemberInfo member = (type ?? throw new MissingMemberException(name)).GetMember(name.Substring(dot + 1), Members)[0];
+        return member is FieldInfo field ? field.GetValue(null) : ((PropertyInfo)member).GetValue(null);
     }
 
     /// <summary>

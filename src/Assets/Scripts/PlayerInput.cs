@@ -90,7 +90,7 @@ public class PlayerInput : GlobalBehaviour<PlayerInput>, IGlobal
 		case EMode.Shoot:
 			return modeShoot;
 		}
-		Debug.LogErrorFormat("Emode Not implemented: {0}" + modeId);
+		Debug.LogErrorFormat("Emode Not implemented: {0}", modeId);
 		return null;
 	}
 	public void EnableState(EMode modeId, LeanFinger finger)

@@ -60,9 +60,9 @@ public class RuntimeCSVDownloader : MonoBehaviour
             Worksheet sheet = Worksheets[i];
             string url = string.Format("{0}{1}.csv?gid={2}", Address, Uri.EscapeDataString(sheet.Name), sheet.Gid);
 
-            // The request runs in the background; its result is taken here, on the main thread.
+            // The request runs in the background; each frame waits for it up to a frame's real length.
             Task<string> task = client.GetStringAsync(url);
-            while (!task.IsCompleted)
+            while (!Task.WhenAny(task).Wait((int)(Time.unscaledDeltaTime * 1000)))
             {
                 yield return null;
             }

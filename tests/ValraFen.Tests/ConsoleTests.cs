@@ -1,0 +1,41 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class ConsoleTests : EngineTest
+{
+    private static string[] Entries(ScreenConsole console)
+    {
+        return console.GetComponentsInChildren<ConsoleMsgWidget>().Select(w => w.transform.Find("Icon/Letter").GetComponent<Text>().text + " " + w.transform.Find("Text").GetComponent<Text>().text).ToArray();
+    }
+
+    [Fact]
+    public void WarningsAndErrorsInALevelOpenTheConsoleListingThem()
+    {
+        Host.RegisterScenes();
+        SceneManager.LoadScene(Scenes.Gameplay);
+        EngineLoop.Run(0.5f);
+        ScreenMgrGame mgr = ScreenMgrGame.Instance;
+
+        Debug.Log("info is not listed");
+        EngineLoop.Step();
+        Assert.False(mgr.IsOpened(mgr.ScrConsole));
+
+        Debug.LogWarning("low ammo");
+        Host.Execute("call Player PlayerInput.GetMode 9");
+        Assert.True(mgr.IsOnTop(mgr.ScrConsole));
+        Assert.Equal(new[] { "W low ammo", "E Emode Not implemented: 9" }, Entries(mgr.ScrConsole));
+
+        Host.Execute("click Canvas/ScrConsole/List/Msg(Clone)");
+        Assert.True(Host.Find("Canvas/ScrConsole/List/Msg(Clone)/Stack").GetComponent<Text>().enabled);
+
+        Debug.LogException(new System.InvalidOperationException("bad"));
+        EngineLoop.Step();
+        Assert.Equal(3, Entries(mgr.ScrConsole).Length);
+
+        Host.Execute("click Canvas/ScrConsole/Close");
+        Assert.False(mgr.IsOpened(mgr.ScrConsole));
+    }
+}
