@@ -104,6 +104,5 @@ namespace UnityEngine
             coroutines.Clear();
         }
 
-        public static void print(object message) => Debug.Log(message);
     }
 }

@@ -34,8 +34,6 @@ namespace UnityEngine
         public static void Assert(bool condition, object message = null) { if (!condition) Write(LogType.Assert, "Assertion failed: " + message); }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
-        public static void Break() { }
-        public static bool isDebugBuild => true;
     }
 
     public static class Application
@@ -45,15 +43,9 @@ namespace UnityEngine
         internal static void RaiseLog(string c, string s, LogType t) => logMessageReceived?.Invoke(c, s, t);
 
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => false;
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static string version => "1.0";
-        public static string productName => "ValraFen";
         public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static bool runInBackground { get; set; }
         public static void Quit() { EngineLoop.QuitRequested = true; }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 

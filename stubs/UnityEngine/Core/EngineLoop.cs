@@ -12,12 +12,8 @@ namespace UnityEngine
         public static float deltaTime => EngineLoop.FrameTime * timeScale;
         public static float unscaledDeltaTime => EngineLoop.FrameTime;
         public static float fixedDeltaTime { get; set; } = EngineLoop.FrameTime;
-        public static float fixedUnscaledDeltaTime => EngineLoop.FrameTime;
-        public static float smoothDeltaTime => deltaTime;
         static double t, ut;
         public static float time => (float)t;
-        public static float fixedTime => time;
-        public static float timeSinceLevelLoad => time - EngineLoop.levelLoadTime;
         public static float unscaledTime => (float)ut;
         internal static void Advance() { t += (double)EngineLoop.FrameTime * timeScale; ut += EngineLoop.FrameTime; }
         internal static void ResetClock() { t = ut = 0; frameCount = 0; timeScale = 1; }

@@ -34,7 +34,6 @@ namespace UnityEngine
         public bool CompareTag(string t) => tag == t;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (tr.parent == null || tr.parent.gameObject.activeInHierarchy);
-        public bool isStatic { get; set; }
         public SceneManagement.Scene scene => SceneManagement.SceneManager.GetSceneFor(this);
 
         public void SetActive(bool value)

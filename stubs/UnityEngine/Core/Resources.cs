@@ -71,7 +71,6 @@ namespace UnityEngine
             foreach (var kv in new List<KeyValuePair<string, Object>>(cache))
                 if (ReferenceEquals(kv.Value, asset)) cache.Remove(kv.Key);
         }
-        public static void UnloadUnusedAssets() { }
 
         static bool IsSpriteLike(Type t) => typeof(Sprite).IsAssignableFrom(t) || typeof(Texture).IsAssignableFrom(t);
 

@@ -10,14 +10,6 @@ namespace UnityEngine.SceneManagement
     {
         internal int index;
         public string name => index >= 0 && index < SceneManager.scenes.Count ? SceneManager.scenes[index].name : (index == -2 ? "DontDestroyOnLoad" : null);
-        public int buildIndex => index >= 0 ? index : -1;
-        public bool isLoaded => index == -2 || (index >= 0 && index == SceneManager.activeIndex);
-        public bool IsValid() => index >= 0 || index == -2;
-        public GameObject[] GetRootGameObjects()
-        {
-            var me = this;
-            return GameObject.all.FindAll(g => !g.destroyed && g.transform.parent == null && SceneManager.GetSceneFor(g) == me).ToArray();
-        }
         public static bool operator ==(Scene a, Scene b) => a.index == b.index;
         public static bool operator !=(Scene a, Scene b) => a.index != b.index;
         public override bool Equals(object o) => o is Scene s && s.index == index;
@@ -31,7 +23,6 @@ namespace UnityEngine.SceneManagement
         static int pending = -1;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCountInBuildSettings => scenes.Count;
 
         // Stand-in only API: registration order is the build index.
         public static void RegisterScene(string name, Action build)
@@ -41,8 +32,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static Scene GetActiveScene() => new Scene { index = activeIndex };
-        public static Scene GetSceneByBuildIndex(int i) => new Scene { index = i < scenes.Count ? i : -1 };
-        public static Scene GetSceneByName(string name) => new Scene { index = scenes.FindIndex(s => s.name == name) };
 
         internal static Scene GetSceneFor(GameObject go)
         {

@@ -46,7 +46,6 @@ namespace UnityEngine
             p?.children.Add(this);
         }
 
-        public int GetSiblingIndex() => parentTr != null ? parentTr.children.IndexOf(this) : 0;
         public void SetSiblingIndex(int index)
         {
             if (parentTr == null) return;
@@ -56,8 +55,6 @@ namespace UnityEngine
         }
         public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentTr) if (t == p) return true; return false; }
 
         public Transform Find(string n)
         {
@@ -83,7 +80,6 @@ namespace UnityEngine
             set { localRotation = parentTr != null ? Quaternion.Inverse(parentTr.rotation) * value : value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale => parentTr != null ? Vector3.Scale(parentTr.lossyScale, localScale) : localScale;
         public Vector3 right { get { return rotation * Vector3.right; } set { rotation = FromTo(Vector3.right, value); } }
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = FromTo(Vector3.up, value); } }
@@ -113,9 +109,6 @@ namespace UnityEngine
             p = Quaternion.Inverse(localRotation) * (p - localPosition);
             return new Vector3(Div(p.x, localScale.x), Div(p.y, localScale.y), Div(p.z, localScale.z));
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
 
         public void Translate(Vector3 v, Space relativeTo = Space.Self) =>
             position += relativeTo == Space.Self ? rotation * v : v;
@@ -132,8 +125,6 @@ namespace UnityEngine
             if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
             else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
         }
-        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
-        public void LookAt(Vector3 target) { var d = target - position; if (d.sqrMagnitude > 0) rotation = FromTo(Vector3.forward, d); }
 
         internal virtual void CopyFrom(Transform src)
         {
@@ -169,11 +160,6 @@ namespace UnityEngine
         }
 
         public enum Axis { Horizontal, Vertical }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta = new Vector2(size, sizeDelta.y);
-            else sizeDelta = new Vector2(sizeDelta.x, size);
-        }
 
         internal override void CopyFrom(Transform src)
         {

@@ -90,7 +90,6 @@ namespace UnityEngine
         public float length;
         public bool loop;
 
-        public bool IsName(string name) => Animator.StringToHash(name) == shortNameHash || Animator.StringToHash(name) == fullPathHash;
     }
 
     // Advances in its own Update with Time.deltaTime * speed; one transition at most per frame.

@@ -17,11 +17,7 @@ namespace UnityEngine.EventSystems
 
         public Vector2 position;
         public Vector2 delta;
-        public Vector2 pressPosition;
         public InputButton button;
-        public int pointerId;
-        public int clickCount = 1;
-        public bool dragging;
     }
 
     public abstract class UIBehaviour : MonoBehaviour

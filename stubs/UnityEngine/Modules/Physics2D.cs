@@ -76,8 +76,6 @@ namespace UnityEngine
     public class Joint2D : Behaviour
     {
         public Rigidbody2D connectedBody;
-        public Vector2 anchor;
-        public Vector2 connectedAnchor;
     }
 
     public class HingeJoint2D : Joint2D { }
@@ -93,7 +91,6 @@ namespace UnityEngine
         internal static readonly List<Collider2D> Active = new List<Collider2D>();
 
         [SerializeField] private Vector2 colliderOffset;
-        public bool isTrigger;
 
         public Vector2 offset { get { return colliderOffset; } set { colliderOffset = value; } }
 
@@ -220,7 +217,6 @@ namespace UnityEngine
         public float fraction;
 
         public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody2D rigidbody => collider != null ? collider.attachedRigidbody : null;
 
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
@@ -228,7 +224,6 @@ namespace UnityEngine
     public static class Physics2D
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = ~0;
         public static Vector2 gravity = new Vector2(0f, -9.81f);
 
         private static IEnumerable<Collider2D> Candidates(int layerMask)
@@ -302,7 +297,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers) => OverlapCircleAll(point, 0f, layerMask);
 
         public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers) => OverlapCircle(point, 0f, layerMask);
     }

@@ -95,7 +95,6 @@ namespace UnityEngine
         public Material sharedMaterial;
 
         public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
-        public Material material { get { return sharedMaterial ??= new Material(); } set { sharedMaterial = value; } }
     }
 
     public class SpriteRenderer : Renderer
@@ -103,7 +102,6 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = Color.white;
         public bool flipX;
-        public bool flipY;
         public Vector2 size = Vector2.one;
     }
 
@@ -147,7 +145,6 @@ namespace UnityEngine
         public static Color color = Color.white;
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
     public static class GL

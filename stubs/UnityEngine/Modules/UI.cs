@@ -13,13 +13,11 @@ namespace UnityEngine.UI
         [SerializeField] private bool isRaycastTarget = true;
 
         public virtual Color color { get { return graphicColor; } set { graphicColor = value; } }
-        public bool raycastTarget { get { return isRaycastTarget; } set { isRaycastTarget = value; } }
         public RectTransform rectTransform => transform as RectTransform;
     }
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable = true;
     }
 
     public class Image : MaskableGraphic
@@ -29,10 +27,8 @@ namespace UnityEngine.UI
         [SerializeField] private Sprite imageSprite;
         [SerializeField] private float imageFillAmount = 1f;
         public Type type;
-        public bool preserveAspect;
 
         public Sprite sprite { get { return imageSprite; } set { imageSprite = value; } }
-        public float fillAmount { get { return imageFillAmount; } set { imageFillAmount = Mathf.Clamp01(value); } }
     }
 
     public class Text : MaskableGraphic
@@ -41,7 +37,6 @@ namespace UnityEngine.UI
         [SerializeField] private int size = 14;
 
         public virtual string text { get { return textValue; } set { textValue = value ?? ""; } }
-        public int fontSize { get { return size; } set { size = value; } }
     }
 
     public class Selectable : UIBehaviour
@@ -50,7 +45,6 @@ namespace UnityEngine.UI
         [SerializeField] private Graphic target;
 
         public bool interactable { get { return isInteractable; } set { isInteractable = value; } }
-        public Graphic targetGraphic { get { return target; } set { target = value; } }
 
         public virtual bool IsInteractable() => isInteractable;
     }
@@ -207,7 +201,6 @@ namespace UnityEngine.UI
             set { this.value = Mathf.Lerp(min, max, value); }
         }
 
-        public void SetValueWithoutNotify(float input) { Set(input, false); }
 
         private void Set(float input, bool notify)
         {
@@ -258,11 +251,7 @@ namespace UnityEngine.UI
 
     public class LayoutElement : UIBehaviour
     {
-        public float minWidth = -1f;
-        public float minHeight = -1f;
-        public float preferredWidth = -1f;
         public float preferredHeight = -1f;
-        public bool ignoreLayout;
     }
 }
 
@@ -271,13 +260,11 @@ namespace UnityEngine
     public class Canvas : Behaviour
     {
         public int sortingOrder;
-        public bool overrideSorting;
     }
 
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }
