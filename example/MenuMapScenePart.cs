@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -73,19 +74,14 @@ public static class MenuMapScenePart
     {
         ScreenMenuDebug scr = MainMenuScene.Screen<ScreenMenuDebug>("ScrDebug", canvas, true, false, "Debug");
         Transform t = scr.transform, level = Build.Go("LevelUnlocked", t).transform;
-        Button[] save = new Button[3], load = new Button[3], reset = new Button[4];
-        for (int i = 0; i < reset.Length; ++i)
-        {
-            reset[i] = Build.Button("Reset" + i, t);
-            if (i > 0)
-            {
-                save[i - 1] = Build.Button("Save" + i, t);
-                load[i - 1] = Build.Button("Load" + i, t);
-            }
-        }
         Build.Button("ResetAll", t, scr.ResetProfiles);
-        return Build.Set(scr, "ScrLevelSelect", select, "DebugButtonSave", save, "DebugButtonLoad", load, "DebugButtonReset", reset, "DebugSliderRef",
-            Build.Set(level.gameObject.AddComponent<DebugInt>(), "SliderRef", Slider("Slider", level, LevelMgr.LevelMax), "InputRef", Ui<InputField>("Input", level)));
+        return Build.Set(scr, "ScrLevelSelect", select, "DebugButtonSave", Buttons("Save", t, 1, 3), "DebugButtonLoad", Buttons("Load", t, 1, 3),
+            "DebugButtonReset", Buttons("Reset", t, 0, 4), "DebugSliderRef", Build.Set(level.gameObject.AddComponent<DebugInt>(), "SliderRef", Slider("Slider", level, LevelMgr.LevelMax), "InputRef", Ui<InputField>("Input", level)));
+    }
+
+    private static Button[] Buttons(string name, Transform parent, int first, int count)
+    {
+        return Enumerable.Range(first, count).Select(i => Build.Button(name + i, parent)).ToArray();
     }
 
     private static Slider Slider(string name, Transform parent, float max)

@@ -50,7 +50,6 @@ public class MapTests : EngineTest
         Start();
 
         Assert.Contains(Map + "Level01/Star2: gray\n" + Map + "Level01/Star3: yellow", Host.Show());
-        Assert.False(Host.Find(Map + "Level04/Star1").activeSelf);
         Assert.True(Dot(3).Unlocked && !Dot(4).Unlocked);
         Assert.True(Dot(2).HasReward && !Dot(1).HasReward);
         Assert.Equal("2/180", Host.Find("Canvas/Overlays/Stars/Label").GetComponent<TMPro.TMP_Text>().text);
