@@ -68,6 +68,10 @@ public class PlayerState : GlobalBehaviour<PlayerState>, IGlobal
         if (profile.LevelUnlocked.Value <= level)
         {
             profile.LevelUnlocked.Value = Mathf.Min(level + 1, LevelMgr.LevelMax);
+            // the level that shows a spell on the map gives it
+            profile.SpellsUnlocked[SpellBook.FireballId].Value |= MapDataRef.ContainsFireball(level);
+            profile.SpellsUnlocked[SpellBook.LightningId].Value |= MapDataRef.ContainsLightning(level);
+            profile.SpellsUnlocked[SpellBook.BlizzardId].Value |= MapDataRef.ContainsBlizzard(level);
             int gold = MapDataRef.GetGold(level);
             if (gold > 0 && !profile.HasReward(level))
             {

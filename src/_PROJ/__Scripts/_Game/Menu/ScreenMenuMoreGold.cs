@@ -15,7 +15,7 @@ public class ScreenMenuMoreGold : ScreenMenuBase
    {
       base.InEnded();
       Profile profile = GlobalBehaviour<ProfileLoader>.Instance.Active;
-      if (!profile.TutMoreCoins.Value)
+      if (!profile.TutMoreCoins.Value && GlobalBehaviour<ScreenMgrMenu>.HasInstance)
       {
          var mgrMenu = GlobalBehaviour<ScreenMgrMenu>.Instance;
          mgrMenu.Push(mgrMenu.ScrMoreGoldInfo);
@@ -33,7 +33,10 @@ public class ScreenMenuMoreGold : ScreenMenuBase
 
    public void Continue()
    {
-      GlobalBehaviour<ScreenMgrGame>.Instance.Pop();
+      if (GlobalBehaviour<ScreenMgrGame>.HasInstance)
+         GlobalBehaviour<ScreenMgrGame>.Instance.Pop();
+      else
+         GlobalBehaviour<ScreenMgrMenu>.Instance.Pop();
    }
 
 }
