@@ -55,6 +55,7 @@ public class CollectGoldMgr : GlobalBehaviour<CollectGoldMgr>, IGlobal
 		{
 			mines[i] = new GoldMine { Gold = PlayerPrefs.GetFloat(Key(i), 0) };
 			MineButtons[i].Mine = mines[i];
+			MineButtons[i].OnClicked += Save;
 		}
 	}
 
@@ -99,6 +100,12 @@ public class CollectGoldMgr : GlobalBehaviour<CollectGoldMgr>, IGlobal
 	}
 
 	private void OnDestroy()
+	{
+		Save();
+	}
+
+	// Saved on each collect too, so that collected gold is not there again on the next run.
+	private void Save()
 	{
 		for (int i = 0; i < MineNum; i++)
 		{
