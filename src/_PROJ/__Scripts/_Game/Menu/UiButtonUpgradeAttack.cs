@@ -1,27 +1,11 @@
 /// <summary>
 /// A button to upgrade the basic attack of a mage.
 /// </summary>
-public class UiButtonUpgradeAttack : UiButtonUpgrade
+public class UiButtonUpgradeAttack : UiButtonUpgradeSpell
 {
-    private int spellId;
-
-    /// <summary>
-    /// Gets or sets the mage; setting refreshes the button.
-    /// </summary>
-    public int SpellId
-    {
-        get { return this.spellId; }
-
-        set
-        {
-            this.spellId = value;
-            this.Refresh();
-        }
-    }
-
     /// <inheritdoc/>
     protected override SkillsData.ESkill Skill
     {
-        get { return SkillsData.GetAttackDamageId(this.spellId); }
+        get { return SkillsData.GetAttackDamageId(this.SpellId); }
     }
 }
