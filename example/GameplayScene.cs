@@ -6,9 +6,8 @@ using B = Build;
 using P = GameplayPrefabs;
 
 /// <summary>
-/// The Gameplay scene: the camera, the playfield's managers and pools, the base and the mages, the HUD and the screens.
-/// ScreenMgrGame starts the level in its Start, so it comes after those that subscribe in theirs; the chains read the
-/// level in their Start and AfterStartCallback (which ends GameplaySceneArgs) comes last.
+/// The Gameplay scene. ScreenMgrGame starts the level in its Start, after those that subscribe in theirs;
+/// the chains read the level in their Start; AfterStartCallback (ending GameplaySceneArgs) comes last.
 /// </summary>
 public static class GameplayScene
 {
@@ -17,10 +16,11 @@ public static class GameplayScene
         P.Root = B.Go("Prefabs", null).transform;
         P.Root.gameObject.SetActive(false);
 
-        Camera cam = B.Go("Main Camera", null).AddComponent<Camera>();
+        Camera cam = B.Go("Camera", null).AddComponent<Camera>();
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0f, 0f, -10f);
         B.Add<ScreenHelper>("ScreenHelper", null, "CamRef", cam);
+        B.Add<CameraInvertMgr>("CameraInvertMgr", null, "camRefs", new[] { B.Set(cam.gameObject.AddComponent<CameraInvert>(), "camRef", cam) });
         B.Add<SettingsLoader>("SettingsLoader", null);
         B.Add<ProfileLoader>("ProfileLoader", null);
         B.Add<SpellLoader>("SpellLoader", null);
@@ -41,6 +41,11 @@ public static class GameplayScene
         Transform level = B.Go("Level", null).transform;
         B.Set(level.gameObject.AddComponent<LevelMgr>(), "SequenceData", Resources.Load<UnitSequences>("UnitSequences"),
             "BackgroundRef", B.Add<SpriteRenderer>("Background", level), "LevelPropsRoot", B.Go("Props", level).transform);
+        B.Add<ScaleToSize>("Fog", level);
+        GameObject ground = B.Go("Ground", level);
+        ground.transform.position = new Vector3(-8.9f, -5f);
+        B.Set(ground.AddComponent<MultiSpriteGenerator>(), "Sprites", new[] { Resources.Load<Sprite>("Ground0"), Resources.Load<Sprite>("Ground1") },
+            "Prefab", P.Add<SpriteRenderer>());
         B.Add<ObstacleMgr>("ObstacleMgr", null, "Prefab", P.Obstacle());
         B.Add<SequenceSpawner>("SequenceSpawner", null);
         B.Add<PlayerState>("PlayerState", null, "MapDataRef", Resources.Load<MapData>("MapData"));
@@ -65,14 +70,20 @@ public static class GameplayScene
         EnergyBar bossBar = Bar("BossBar", hud);
         bossBar.gameObject.SetActive(false);
         B.Set(Pool<UnitMgr>(P.Unit(), 10), "BossBarRef", bossBar, "ActiveHolder", B.Go("Units", null).transform);
-        Player(cam, heroes);
+        Player(cam, heroes, hud);
         Base(hud);
         Progress(hud);
-        ScreenMgrGame screens = B.Add<ScreenMgrGame>("ScreenMgrGame", null);
-        B.Set(screens, "ScrCompleted", MainMenuScene.Screen<ScreenCompleted>("ScrCompleted", canvas, false, false), "ScrConsole", DebugConsoleUi.BuildConsole(canvas));
+        ScreenCompleted completed = MainMenuScene.Screen<ScreenCompleted>("ScrCompleted", canvas, false, false);
+        B.Set(completed, "LabelRef", B.Label("Label", completed.transform), "StarsRef", Stars(completed.transform));
+        B.Add<ScreenMgrGame>("ScreenMgrGame", null, "ScrCompleted", completed, "ScrConsole", DebugConsoleUi.BuildConsole(canvas));
+        GameObject cross = B.Go("Crosshair", null, typeof(FollowObject));
+        B.Set(cross.AddComponent<CrosshairPoolable>(), "CrosshairRef", B.Set(cross.AddComponent<Crosshair>(), "FollowRef", cross.GetComponent<FollowObject>()));
+        B.Add<SpriteNum>("SpriteNum", hud, "DigitSingle", B.Add<SpriteRenderer>("Digit", hud), "DigitLeft", B.Add<SpriteRenderer>("DigitLeft", hud),
+            "DigitRight", B.Add<SpriteRenderer>("DigitRight", hud), "DigitSprites", Enumerable.Range(0, 10).Select(d => Resources.Load<Sprite>("Digit" + d)).ToArray());
 
         B.Add<ChainsGenerator>("Chains", null, "Prefab", P.ChainLink());
-        B.Add<CameraShake>("CameraShake", null, "target", new[] { cam.transform });
+        B.Add<CameraShake>("CameraShake", null, "target", new[] { cam.transform }, "shake_decay", 0.5f,
+            "WobbleRef", B.Add<AnimateWobbleMaterial>("Wobble", null, "matRef", new[] { new Material() }));
         B.Add<AfterStartCallback>("AfterStartCallback", null);
     }
 
@@ -110,13 +121,20 @@ public static class GameplayScene
     }
 
     /// <summary>
-    /// The player's input (its modes and finger trails), attack and spells, and the bullets' bounds.
+    /// The player's input (its modes and finger trails), attack and spells with their buttons, and the bullets' bounds.
     /// </summary>
-    private static void Player(Camera cam, Hero[] heroes)
+    private static void Player(Camera cam, Hero[] heroes, Transform hud)
     {
         GameObject go = B.Go("Player", null);
         B.Add<PlayerAttack>("PlayerAttack", go.transform);
-        B.Set(go.AddComponent<PlayerSpells>(), "CastRefs", new SpellCastBase[] { P.Add<SpellCastFireball>(), P.Add<SpellCastBase>(), P.Add<SpellCastBlizzard>() }, "HeroRefs", heroes);
+        PlayerSpells spells = B.Set(go.AddComponent<PlayerSpells>(), "HeroRefs", heroes,
+            "CastRefs", new SpellCastBase[] { B.Add<SpellCastFireball>("Fireball", go.transform), B.Add<SpellCastBase>("Lightning", go.transform),
+            B.Add<SpellCastBlizzard>("Blizzard", go.transform) });
+        for (int i = 0; i < heroes.Length; i++)
+        {
+            int slot = i;
+            B.Button("Spell" + i, hud, () => spells.SelectSpell(slot));
+        }
         FingerTrails trails = B.Add<FingerTrails>("Trails", go.transform);
         B.Set(trails, "TrailRefs", new[] { B.Go("Trail0", trails.transform).transform, B.Go("Trail1", trails.transform).transform });
         B.Set(go.AddComponent<PlayerInput>(), "TrailRef", trails, "camInput", cam, "modeShootNormal", Mode<InputModeShoot>(go),
@@ -198,12 +216,22 @@ public static class GameplayScene
             "separatorEnd", B.Go("End", bar.transform, typeof(RectTransform)).transform);
 
         Transform survivors = B.Go("Survivors", hud, typeof(RectTransform)).transform;
-        StarsController stars = B.Add<StarsController>("Stars", survivors);
+        B.Set(survivors.gameObject.AddComponent<SurvivorsCounter>(), "LabelRef", B.Label("Label", survivors), "IconRef",
+            B.Go("Icon", survivors, typeof(RectTransform)).AddComponent<Image>(), "StarsRef", Stars(survivors));
+    }
+
+    /// <summary>
+    /// Three stars, shown once gained.
+    /// </summary>
+    private static StarsController Stars(Transform parent)
+    {
+        StarsController stars = B.Add<StarsController>("Stars", parent);
         for (int i = 1; i <= 3; i++)
         {
-            B.Set(stars, "animStarTier" + i, P.Anim(B.Go("Star" + i, stars.transform), 0.5f));
+            GameObject star = B.Label("Star" + i, stars.transform, "*").gameObject;
+            star.SetActive(false);
+            B.Set(stars, "animStarTier" + i, P.Anim(star, 0.5f));
         }
-        B.Set(survivors.gameObject.AddComponent<SurvivorsCounter>(), "LabelRef", B.Label("Label", survivors), "IconRef",
-            B.Go("Icon", survivors, typeof(RectTransform)).AddComponent<Image>(), "StarsRef", stars);
+        return stars;
     }
 }

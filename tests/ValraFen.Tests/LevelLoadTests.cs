@@ -7,14 +7,14 @@ public class LevelLoadTests : LevelTest
     [Fact]
     public void LoadingALevelGivesItsWavesUnitsSeparatorsAndHealth()
     {
-        // Level 9: 3 aliens and a dwarf, then 4 aliens, a dwarf and a mini boss (hp 10 + bonus 10).
+        // Level 9: 3 aliens and a dwarf, then 4 aliens, a dwarf and a mini boss (hp 3 + bonus 3).
         Play(9);
         Assert.Equal(9, Level.Level);
         Assert.Equal(2, Level.WavesCount);
         Assert.Equal(10, Level.UnitsCount);
         Assert.Equal(2, Level.FriendCount);
         Assert.Equal(new[] { 0.4f }, Level.WaveSeparators);
-        Assert.Equal((9f + 12f + 20f) * 1.05f, Level.HealthSum, 3);
+        Assert.Equal((9f + 12f + 6f) * 1.05f, Level.HealthSum, 3);
         Assert.Equal("Forest", Level.Theme.name);
         Assert.NotNull(Host.Find("Level/Background").GetComponent<SpriteRenderer>().sprite);
     }

@@ -53,9 +53,9 @@ public class UnitTests : LevelTest
         Assert.Equal(6f, brute.Health);
 
         UnitRefs boss = Spawn("Boss", 1, 0f, miniBoss: true);
-        Assert.Equal(20f, boss.DamagableRef.HealthMax);
+        Assert.Equal(6f, boss.DamagableRef.HealthMax);
         boss.DamagableRef.ApplyDamage(2f, EDamageSource.Bullet);
-        Assert.Equal(19f, boss.DamagableRef.Health);
+        Assert.Equal(5f, boss.DamagableRef.Health);
         boss.DamagableRef.ApplyDamage(50f, EDamageSource.Explosion);
         Assert.False(boss.CtrlRef.GetComponent<UnitExploded>().enabled);
 

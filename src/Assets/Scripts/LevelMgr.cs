@@ -101,7 +101,7 @@ public class LevelMgr : GlobalBehaviour<LevelMgr>, IGlobal
 
 	void LevelChanged(int level)
 	{
-		if(level > LevelMax)
+		if(level >= LevelMax)
 		{
 			Debug.Log("Last level");
 			Exit.DoExit();

@@ -17,21 +17,13 @@ public static class StarsHelper
 	public static bool GetStarTier3(int stars) { return stars >= 0 && (stars & Tier3) != 0; }
 
 	/// <summary>
-	/// The stars of the level being played, by the friendlies saved:
-	/// tier 1 for any, tier 2 for two thirds, tier 3 for all.
+	/// The stars of the level being played: tier 1 for completing it, tier 2 for saving every dwarf,
+	/// tier 3 for shooting no more bullets than the level's health sum.
 	/// </summary>
 	public static int GetStarsCurrent()
 	{
-		int saved = GlobalBehaviour<PlayerScore>.Instance.SurvivorsSaved;
-		int total = GlobalBehaviour<LevelMgr>.Instance.FriendCount;
-		if (saved <= 0)
-		{
-			return 0;
-		}
-		if (total <= 0)
-		{
-			return EncodeStars(true, true, true);
-		}
-		return EncodeStars(true, saved * 3 >= total * 2, saved >= total);
+		PlayerScore score = GlobalBehaviour<PlayerScore>.Instance;
+		LevelMgr level = GlobalBehaviour<LevelMgr>.Instance;
+		return EncodeStars(true, score.SurvivorsSaved >= level.FriendCount, score.BulletsShot <= level.HealthSum);
 	}
 }
