@@ -75,7 +75,8 @@ public static class GameplayScene
         Progress(hud);
         ScreenCompleted completed = MainMenuScene.Screen<ScreenCompleted>("ScrCompleted", canvas, false, false);
         B.Set(completed, "LabelRef", B.Label("Label", completed.transform), "StarsRef", Stars(completed.transform));
-        B.Add<ScreenMgrGame>("ScreenMgrGame", null, "ScrCompleted", completed, "ScrConsole", DebugConsoleUi.BuildConsole(canvas));
+        B.Add<ScreenMgrGame>("ScreenMgrGame", null, "ScrCompleted", completed, "ScrConsole", DebugConsoleUi.BuildConsole(canvas),
+            "ScrMoreGold", MainMenuScene.Screen<ScreenMenuMoreGold>("ScrMoreGold", canvas, true, true, "Not enough gold"));
         GameObject cross = B.Go("Crosshair", null, typeof(FollowObject));
         B.Set(cross.AddComponent<CrosshairPoolable>(), "CrosshairRef", B.Set(cross.AddComponent<Crosshair>(), "FollowRef", cross.GetComponent<FollowObject>()));
         B.Add<SpriteNum>("SpriteNum", hud, "DigitSingle", B.Add<SpriteRenderer>("Digit", hud), "DigitLeft", B.Add<SpriteRenderer>("DigitLeft", hud),
@@ -130,10 +131,12 @@ public static class GameplayScene
         PlayerSpells spells = B.Set(go.AddComponent<PlayerSpells>(), "HeroRefs", heroes,
             "CastRefs", new SpellCastBase[] { B.Add<SpellCastFireball>("Fireball", go.transform), B.Add<SpellCastBase>("Lightning", go.transform),
             B.Add<SpellCastBlizzard>("Blizzard", go.transform) });
+        SpellShop shop = hud.gameObject.AddComponent<SpellShop>();
         for (int i = 0; i < heroes.Length; i++)
         {
             int slot = i;
             B.Button("Spell" + i, hud, () => spells.SelectSpell(slot));
+            B.Button("Buy" + i, hud, () => shop.BuySpell(slot));
         }
         FingerTrails trails = B.Add<FingerTrails>("Trails", go.transform);
         B.Set(trails, "TrailRefs", new[] { B.Go("Trail0", trails.transform).transform, B.Go("Trail1", trails.transform).transform });

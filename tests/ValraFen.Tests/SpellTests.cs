@@ -82,4 +82,27 @@ public class SpellTests : LevelTest
         EngineLoop.Run(3f);
         Assert.Equal(1f, inside.CtrlRef.TimescaleFreeze);
     }
+
+    [Fact]
+    public void ChargesBoughtInALevelTakeTheirCostElseMoreGoldOpensAndContinues()
+    {
+        Profile saved = new Profile(0);
+        saved.Gold.Value = 15;
+        saved.Save();
+        Play(0);
+        Profile profile = ProfileLoader.Instance.Active;
+        ScreenMgrGame mgr = ScreenMgrGame.Instance;
+
+        Host.Click(Host.Find("Canvas/Hud/Buy0"));
+        Assert.Equal(1, profile.SpellCharges[SpellBook.FireballId].Value);
+        Assert.Equal(5, profile.Gold.Value);
+        Assert.False(mgr.IsOpened(mgr.ScrMoreGold));
+
+        Host.Click(Host.Find("Canvas/Hud/Buy0"));
+        Assert.Equal(1, profile.SpellCharges[SpellBook.FireballId].Value);
+        Assert.True(mgr.IsOnTop(mgr.ScrMoreGold));
+
+        Host.Click(Host.Find("Canvas/ScrMoreGold/Next"));
+        Assert.False(mgr.IsOpened(mgr.ScrMoreGold));
+    }
 }
