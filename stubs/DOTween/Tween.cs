@@ -11,7 +11,7 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset, Linear, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic
+        Linear, OutQuad, OutCubic, InOutCubic
     }
 
     public enum LoopType
@@ -130,9 +130,6 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-                case Ease.InCubic: return t * t * t;
                 case Ease.OutCubic: return 1f - (1f - t) * (1f - t) * (1f - t);
                 case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - 4f * (1f - t) * (1f - t) * (1f - t);
                 default: return 1f - (1f - t) * (1f - t);

@@ -30,11 +30,6 @@ public class EnergyBar : EnergyBarBase
     }
 
     // The value the bar shows now, moving toward ValueF.
-    public float ValueFShown
-    {
-        get { return this.shown; }
-    }
-
     void Update()
     {
         if (this.shown == this.valueF)

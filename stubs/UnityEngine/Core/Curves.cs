@@ -22,7 +22,6 @@ namespace UnityEngine
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
         public static AnimationCurve Constant(float t0, float t1, float v) =>
             new AnimationCurve(new Keyframe(t0, v), new Keyframe(t1, v));
-        public int length => keys.Length;
         public Keyframe this[int i] => keys[i];
 
         // Hermite interpolation between neighbouring keys; clamped outside.

@@ -31,9 +31,7 @@ namespace UnityEngine
         public static void LogErrorFormat(Object context, string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.ToString(), exception.StackTrace ?? "");
         public static void LogException(Exception exception, Object context) => LogException(exception);
-        public static void Assert(bool condition, object message = null) { if (!condition) Write(LogType.Assert, "Assertion failed: " + message); }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
     }
 
     public static class Application
@@ -43,11 +41,7 @@ namespace UnityEngine
         internal static void RaiseLog(string c, string s, LogType t) => logMessageReceived?.Invoke(c, s, t);
 
         public static int targetFrameRate { get; set; } = -1;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static string version => "1.0";
-        public static string dataPath => AppContext.BaseDirectory;
         public static void Quit() { EngineLoop.QuitRequested = true; }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 
         public static string persistentDataPath
         {

@@ -31,10 +31,8 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
-        public bool CompareTag(string t) => tag == t;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (tr.parent == null || tr.parent.gameObject.activeInHierarchy);
-        public SceneManagement.Scene scene => SceneManagement.SceneManager.GetSceneFor(this);
 
         public void SetActive(bool value)
         {
@@ -66,32 +64,9 @@ namespace UnityEngine
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() => Collect<T>(false, true, false).ToArray();
         public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(Collect<T>(false, true, false)); }
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            var l = Collect<T>(true, includeInactive, true);
-            return l.Count > 0 ? l[0] : default;
-        }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Collect<T>(true, includeInactive, false).ToArray();
-        public T GetComponentInParent<T>()
-        {
-            for (var t = tr; t != null; t = t.parent)
-            {
-                if (!t.gameObject.activeInHierarchy) continue;
-                var c = t.gameObject.GetComponent(typeof(T));
-                if (c != null) return (T)(object)c;
-            }
-            return default;
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (var t = tr; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.Collect<T>(false, true, false));
-            return list.ToArray();
-        }
 
         List<T> Collect<T>(bool children, bool includeInactive, bool firstOnly)
         {
@@ -118,18 +93,7 @@ namespace UnityEngine
                 if (!c.destroyed) EngineLoop.Send(c, methodName, value);
         }
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            SendMessage(methodName, value, options);
-            foreach (var ch in tr.children.ToArray()) ch.gameObject.BroadcastMessage(methodName, value, options);
-        }
 
-        public static GameObject Find(string name)
-        {
-            foreach (var go in all)
-                if (!go.destroyed && go.name == name && go.activeInHierarchy) return go;
-            return null;
-        }
 
         internal override void DestroyNow()
         {

@@ -11,16 +11,8 @@ namespace UnityEngine
         public static int Abs(int v) => Math.Abs(v);
         public static float Sin(float f) => MathF.Sin(f);
         public static float Cos(float f) => MathF.Cos(f);
-        public static float Tan(float f) => MathF.Tan(f);
-        public static float Asin(float f) => MathF.Asin(f);
-        public static float Acos(float f) => MathF.Acos(f);
-        public static float Atan(float f) => MathF.Atan(f);
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Sqrt(float f) => MathF.Sqrt(f);
-        public static float Pow(float f, float p) => MathF.Pow(f, p);
-        public static float Exp(float p) => MathF.Exp(p);
-        public static float Log(float f) => MathF.Log(f);
-        public static float Log10(float f) => MathF.Log10(f);
         public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
@@ -36,8 +28,6 @@ namespace UnityEngine
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-        public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0;
         public static float MoveTowards(float c, float target, float maxDelta) =>
             Abs(target - c) <= maxDelta ? target : c + Sign(target - c) * maxDelta;
         public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
@@ -45,23 +35,6 @@ namespace UnityEngine
         public static float DeltaAngle(float c, float target) { float d = Repeat(target - c, 360); return d > 180 ? d - 360 : d; }
         public static bool Approximately(float a, float b) =>
             Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8);
-        public static float SmoothDamp(float c, float target, ref float velocity, float smoothTime, float maxSpeed = Infinity)
-        {
-            return SmoothDamp(c, target, ref velocity, smoothTime, maxSpeed, Time.deltaTime);
-        }
-        public static float SmoothDamp(float c, float target, ref float velocity, float smoothTime, float maxSpeed, float dt)
-        {
-            smoothTime = Max(0.0001f, smoothTime);
-            float o = 2f / smoothTime, x = o * dt, e = 1f / (1 + x + 0.48f * x * x + 0.235f * x * x * x);
-            float change = c - target, orig = target, maxChange = maxSpeed * smoothTime;
-            change = Clamp(change, -maxChange, maxChange);
-            target = c - change;
-            float temp = (velocity + o * change) * dt;
-            velocity = (velocity - o * temp) * e;
-            float r = target + (change + temp) * e;
-            if (orig - c > 0 == r > orig) { r = orig; velocity = (r - orig) / dt; }
-            return r;
-        }
     }
 
     public static class Random
@@ -86,6 +59,5 @@ namespace UnityEngine
                 }
             }
         }
-        public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
     }
 }

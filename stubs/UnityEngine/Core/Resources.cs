@@ -53,18 +53,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            var list = new List<T>();
-            var dir = Path.Combine(Root, path);
-            if (Directory.Exists(dir))
-                foreach (var f in Directory.GetFiles(dir))
-                {
-                    var a = Load<T>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/'));
-                    if (a != null && !list.Contains(a)) list.Add(a);
-                }
-            return list.ToArray();
-        }
 
         public static void UnloadAsset(Object asset)
         {

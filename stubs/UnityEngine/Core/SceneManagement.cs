@@ -22,7 +22,6 @@ namespace UnityEngine.SceneManagement
         internal static int activeIndex = -1;
         static int pending = -1;
 
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
         // Stand-in only API: registration order is the build index.
         public static void RegisterScene(string name, Action build)
@@ -63,7 +62,6 @@ namespace UnityEngine.SceneManagement
             EngineLoop.BeginDefer();
             try { scenes[i].build(); }
             finally { EngineLoop.EndDefer(); }
-            sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
             EngineLoop.BroadcastAll("OnLevelWasLoaded", i);
         }
 

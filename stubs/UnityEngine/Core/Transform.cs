@@ -81,28 +81,12 @@ namespace UnityEngine
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale => parentTr != null ? Vector3.Scale(parentTr.lossyScale, localScale) : localScale;
-        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = FromTo(Vector3.right, value); } }
-        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = FromTo(Vector3.up, value); } }
-        public Vector3 forward => rotation * Vector3.forward;
-
-        static Quaternion FromTo(Vector3 a, Vector3 b)
-        {
-            var axis = Vector3.Cross(a, b);
-            float angle = Vector3.Angle(a, b);
-            if (axis.sqrMagnitude < 1e-12f) axis = angle > 90 ? Vector3.forward : Vector3.up;
-            return Quaternion.AngleAxis(angle, axis);
-        }
-
-        public Matrix4x4 localToWorldMatrix =>
-            parentTr != null ? parentTr.localToWorldMatrix * Matrix4x4.TRS(localPosition, localRotation, localScale)
-                             : Matrix4x4.TRS(localPosition, localRotation, localScale);
 
         public Vector3 TransformPoint(Vector3 p)
         {
             p = localPosition + localRotation * Vector3.Scale(localScale, p);
             return parentTr != null ? parentTr.TransformPoint(p) : p;
         }
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             if (parentTr != null) p = parentTr.InverseTransformPoint(p);

@@ -6,7 +6,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     // Listeners are invoked over a copy, so a listener may add or remove listeners while the event runs.
     // The list is created lazily: a clone made by Instantiate starts with no listeners (as runtime listeners in Unity).
@@ -64,21 +63,6 @@ namespace UnityEngine.Events
             foreach (UnityAction<T0> call in Calls())
             {
                 call(arg0);
-            }
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (UnityAction<T0, T1> call in Calls())
-            {
-                call(arg0, arg1);
             }
         }
     }

@@ -80,11 +80,6 @@ namespace UnityEngine
 
     public class HingeJoint2D : Joint2D { }
 
-    public class DistanceJoint2D : Joint2D
-    {
-        public float distance = 1f;
-    }
-
     // World bounds follow the transform: position + offset * lossyScale; registered while enabled and active.
     public abstract class Collider2D : Behaviour
     {
@@ -94,7 +89,6 @@ namespace UnityEngine
 
         public Vector2 offset { get { return colliderOffset; } set { colliderOffset = value; } }
 
-        public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
         protected Vector2 WorldCenter
         {
@@ -212,9 +206,7 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public Vector2 point;
-        public Vector2 normal;
         public float distance;
-        public float fraction;
 
         public Transform transform => collider != null ? collider.transform : null;
 
@@ -251,9 +243,7 @@ namespace UnityEngine
                     {
                         collider = c,
                         point = origin + dir * t,
-                        normal = -dir,
                         distance = t,
-                        fraction = float.IsInfinity(distance) || distance == 0f ? 0f : t / distance,
                     });
                 }
             }
@@ -261,11 +251,6 @@ namespace UnityEngine
             return hits.ToArray();
         }
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            var hits = RaycastAll(origin, direction, distance, layerMask);
-            return hits.Length > 0 ? hits[0] : new RaycastHit2D();
-        }
 
         public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {

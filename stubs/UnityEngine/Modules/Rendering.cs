@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
         public float aspect = 16f / 9f;
@@ -92,7 +91,6 @@ namespace UnityEngine
         [SerializeField] private bool isEnabled = true;
         public int sortingLayerID;
         public int sortingOrder;
-        public Material sharedMaterial;
 
         public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
     }
@@ -102,7 +100,6 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = Color.white;
         public bool flipX;
-        public Vector2 size = Vector2.one;
     }
 
     // Sprite.bounds is local, centred on the pivot; a placeholder sprite is 100x100 px at 100 px per unit (1x1 unit).
@@ -136,8 +133,6 @@ namespace UnityEngine
 
         public void SetFloat(int id, float value) { floats[id] = value; }
         public void SetFloat(string name, float value) { SetFloat(Shader.PropertyToID(name), value); }
-        public float GetFloat(int id) => floats.TryGetValue(id, out float v) ? v : 0f;
-        public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
     }
 
     public static class Gizmos

@@ -195,12 +195,6 @@ namespace UnityEngine.UI
         public bool wholeNumbers { get { return whole; } set { whole = value; Set(current, true); } }
         public float value { get { return current; } set { Set(value, true); } }
 
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(min, max) ? 0f : Mathf.InverseLerp(min, max, current); }
-            set { this.value = Mathf.Lerp(min, max, value); }
-        }
-
 
         private void Set(float input, bool notify)
         {
@@ -259,12 +253,6 @@ namespace UnityEngine
 {
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
     }
 
-    public class CanvasGroup : Behaviour
-    {
-        public float alpha = 1f;
-        public bool interactable = true;
-    }
 }
