@@ -85,9 +85,9 @@ public static class Host
                     return true;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException || e is FormatException || e is MissingMemberException)
+        catch (Exception e)
         {
-            Console.WriteLine("Cannot do '{0}': {1}", line.Trim(), e.Message);
+            Console.WriteLine("Cannot do '{0}': {1}", line.Trim(), (e.InnerException ?? e).Message);
             return true;
         }
         EngineLoop.Step();
@@ -117,6 +117,10 @@ public static class Host
     /// </summary>
     public static void Click(GameObject go)
     {
+        if (!go.activeInHierarchy)
+        {
+            throw new ArgumentException(go.name + " is not shown");
+        }
         Input.SetMouseButton(0, true);
         foreach (IPointerClickHandler handler in go.GetComponents<IPointerClickHandler>())
         {

@@ -1,12 +1,14 @@
 using System;
+using System.Globalization;
 using System.IO;
+using Lean;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts on an empty engine with its own save folder.
+/// Each test starts like a new run of the program: an empty engine, its own save folder, no fingers down.
 /// </summary>
 public abstract class EngineTest : IDisposable
 {
@@ -16,6 +18,10 @@ public abstract class EngineTest : IDisposable
     {
         Environment.SetEnvironmentVariable("VALRAFEN_DATA", dataPath);
         EngineLoop.Reset();
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        LevelMgr.LevelLastPlayed = -1;
+        PrivevioLoader.OpenMap = false;
+        LeanTouch.Fingers.Clear();
     }
 
     public void Dispose()

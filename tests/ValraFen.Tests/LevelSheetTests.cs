@@ -36,9 +36,11 @@ public class LevelSheetTests : EngineTest
     public void RowWithWrongColumnCountRejectsTheSheet()
     {
         string error = null;
-        Application.logMessageReceived += (text, stack, type) => error = type == LogType.Error ? text : error;
+        Application.LogCallback log = (text, stack, type) => error = type == LogType.Error ? text : error;
+        Application.logMessageReceived += log;
 
         CSV csv = CSVParser.Parse(Header + "0,1,2,5,1,0,1,0,0,0,1,0,2,0.5,1,1,0,,3,1.5,0,Forest,0,1\n0,2,3\n");
+        Application.logMessageReceived -= log;
 
         Assert.Null(csv);
         Assert.Equal("Wrong column number at row 3. Value: 3, Expected: 24", error);

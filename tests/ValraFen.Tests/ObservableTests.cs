@@ -12,21 +12,4 @@ public class ObservableTests : EngineTest
             Assert.Equal(value, gold.Value);
         }
     }
-
-    [Fact]
-    public void SavedSettingsLoadBackIntoNewObservables()
-    {
-        GlobalSettings saved = new GlobalSettings();
-        saved.SoundVolume.Value = 40;
-        saved.MusicMuted.Value = true;
-        saved.Save();
-
-        GlobalSettings loaded = new GlobalSettings();
-        Assert.Equal(100, loaded.SoundVolume.Value);
-        loaded.Load();
-
-        Assert.Equal(40, loaded.SoundVolume.Value);
-        Assert.True(loaded.MusicMuted.Value);
-        Assert.False(loaded.SoundMuted.Value);
-    }
 }

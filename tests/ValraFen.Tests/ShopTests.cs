@@ -44,7 +44,10 @@ public class ShopTests : EngineTest
             this.Click("ScrConfirmSpell/Upgrade/Button");
             EngineLoop.Run(0.5f);
             Assert.True(this.mgr.IsOnTop(i == 0 ? this.mgr.ScrMoreGoldInfo : this.mgr.ScrMoreGold));
-            this.Click("ScrMoreGoldInfo/Close");
+            if (i == 0)
+            {
+                this.Click("ScrMoreGoldInfo/Close");
+            }
             this.Click("ScrMoreGold/Next");
             Assert.True(this.mgr.IsOnTop(this.mgr.ScrConfirmSpell));
             Host.Execute("back");
