@@ -63,15 +63,15 @@ public class SpellTests : LevelTest
     public void ABlizzardCastWithTwoFingersSlowsTheAliensInItsArea()
     {
         PlayWithSpell(SpellBook.BlizzardId, 1);
-        UnitRefs inside = Spawn("Alien", 3, 0f);
-        UnitRefs outside = Spawn("Alien", 0, 0f);
+        UnitRefs inside = Spawn("Alien", 3, -3f);
+        UnitRefs outside = Spawn("Alien", 0, -3f);
 
-        Host.Execute("touch down 0 -1 -3.5");
-        Host.Execute("touch down 1 1 -3.5");
-        Host.Execute("touch drag 0 -0.5 -3.5");
-        Host.Execute("touch drag 1 0.5 -3.5");
-        Host.Execute("touch up 0 -0.5 -3.5");
-        Host.Execute("touch up 1 0.5 -3.5");
+        // one finger stays, the other comes closer: the blizzard lands between them
+        Host.Execute("touch down 0 -3.5 -3.5");
+        Host.Execute("touch down 1 -1 -3.5");
+        Host.Execute("touch drag 1 -2.5 -3.5");
+        Host.Execute("touch up 0 -3.5 -3.5");
+        Host.Execute("touch up 1 -2.5 -3.5");
         EngineLoop.Run(0.5f);
 
         // BlizzardDamage 0.5 and BlizzardStat 0.3 at level 0: the aliens walk at 70% for 3 s
@@ -88,15 +88,20 @@ public class SpellTests : LevelTest
     {
         Profile saved = new Profile(0);
         saved.Gold.Value = 15;
+        saved.SpellsUnlocked[SpellBook.FireballId].Value = true;
         saved.Save();
         Play(0);
         Profile profile = ProfileLoader.Instance.Active;
         ScreenMgrGame mgr = ScreenMgrGame.Instance;
+        Hero hero = Host.Find("Hero0").GetComponent<Hero>();
+        Assert.True(hero.IsOnCooldown);
 
         Host.Click(Host.Find("Canvas/Hud/Buy0"));
         Assert.Equal(1, profile.SpellCharges[SpellBook.FireballId].Value);
         Assert.Equal(5, profile.Gold.Value);
         Assert.False(mgr.IsOpened(mgr.ScrMoreGold));
+        EngineLoop.Run(10f);
+        Assert.False(hero.IsOnCooldown);
 
         Host.Click(Host.Find("Canvas/Hud/Buy0"));
         Assert.Equal(1, profile.SpellCharges[SpellBook.FireballId].Value);

@@ -4,7 +4,6 @@ using UnityEngine;
 /// Casting with two fingers: the chosen spell (or the first one ready) lands between them when the first lifts.
 public class InputModeCastGesture : InputModeBase
 {
-	private readonly Vector2[] fingerPos = new Vector2[PlayerInput.FingersMax];
 	private bool cast;
 
 	public override bool On
@@ -17,16 +16,6 @@ public class InputModeCastGesture : InputModeBase
 		}
 	}
 
-	public override void OnFingerDown(LeanFinger finger)
-	{
-		fingerPos[finger.Index] = WorldPos(finger);
-	}
-
-	public override void OnFingerDragged(LeanFinger finger)
-	{
-		fingerPos[finger.Index] = WorldPos(finger);
-	}
-
 	public override void OnFingerUp(LeanFinger finger)
 	{
 		if (cast)
@@ -34,7 +23,11 @@ public class InputModeCastGesture : InputModeBase
 		cast = true;
 		var spells = GlobalBehaviour<PlayerSpells>.Instance;
 		int slot = spells.CursorSpellId != -1 ? spells.CursorSpellId : spells.FirstReadySlot();
-		if (slot != -1)
-			spells.Cast(slot, (fingerPos[0] + fingerPos[1]) / 2f);
+		if (slot == -1)
+			return;
+		Vector2 sum = Vector2.zero;
+		foreach (LeanFinger f in LeanTouch.Fingers)
+			sum += WorldPos(f);
+		spells.Cast(slot, sum / LeanTouch.Fingers.Count);
 	}
 }

@@ -14,6 +14,7 @@ public class PlayerSpells : GlobalBehaviour<PlayerSpells>, IGlobal
 	float Cooldown = 10f;
 
 	float[] cooldownEnds = new float[SpellBook.Count];
+	bool[] shownLocked;
 
 	public event GameEvent<int, float> OnSpellCooldown;
 
@@ -39,8 +40,17 @@ public class PlayerSpells : GlobalBehaviour<PlayerSpells>, IGlobal
 
 	void RefreshLocks()
 	{
+		shownLocked = new bool[HeroRefs.Length];
 		for (int i = 0; i < HeroRefs.Length; i++)
-			HeroRefs[i].SetLocked(IsLockedSlot(i));
+			HeroRefs[i].SetLocked(shownLocked[i] = IsLockedSlot(i));
+	}
+
+	// a slot locks when its last charge is used and unlocks when one is bought
+	void Update()
+	{
+		for (int i = 0; shownLocked != null && i < HeroRefs.Length; i++)
+			if (shownLocked[i] != IsLockedSlot(i))
+				HeroRefs[i].SetLocked(shownLocked[i] = !shownLocked[i]);
 	}
 
 	public bool IsDisabledSlot(int slot)
@@ -81,8 +91,6 @@ public class PlayerSpells : GlobalBehaviour<PlayerSpells>, IGlobal
 
 		cooldownEnds[slot] = Time.time + Cooldown;
 		if (OnSpellCooldown != null) OnSpellCooldown(slot, Cooldown);
-		if (IsLockedSlot(slot))
-			HeroRefs[slot].SetLocked(true);
 		return true;
 	}
 }
