@@ -2,37 +2,30 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// Shows the generated waves of the level being played (debug).
-/// </summary>
-public class DebugLevelInfo : GlobalBehaviour<DebugLevelInfo>, IGlobal
-{
-	[SerializeField] Text LabelRef;
+// Shows the generated waves of the level being played (debug).
+public class DebugLevelInfo : GlobalBehaviour<DebugLevelInfo>, IGlobal {
 
-	public bool Inited { get; set; }
+    [SerializeField]
+    Text LabelRef;
 
-	void Awake()
-	{
-		InitInstance();
-	}
+    public bool Inited { get; set; }
 
-	public void Set(int level, WaveDataGenerated[] waves)
-	{
-		var sb = new StringBuilder();
-		sb.AppendFormat("Level {0}, waves {1}\n", level, waves.Length);
-		for (int i = 0; i < waves.Length; i++)
-		{
-			WaveDataGenerated w = waves[i];
-			sb.AppendFormat("{0}: units {1}, friendly {2}, hp {3:0.#}\n", i, w.Units.Count, w.FriendlyNum, w.HealthSum);
-		}
+    void Awake() {
+        InitInstance();
+    }
 
-		if (LabelRef != null)
-		{
-			LabelRef.text = sb.ToString();
-		}
-		else
-		{
-			Debug.Log(sb.ToString());
-		}
-	}
+    public void Set(int level, WaveDataGenerated[] waves) {
+        var sb = new StringBuilder();
+        sb.AppendFormat("Level {0}, waves {1}\n", level, waves.Length);
+        for (int i = 0; i < waves.Length; i++) {
+            WaveDataGenerated w = waves[i];
+            sb.AppendFormat("{0}: units {1}, friendly {2}, hp {3:0.#}\n", i, w.Units.Count, w.FriendlyNum, w.HealthSum);
+        }
+
+        if (LabelRef != null) {
+            LabelRef.text = sb.ToString();
+        } else {
+            Debug.Log(sb.ToString());
+        }
+    }
 }

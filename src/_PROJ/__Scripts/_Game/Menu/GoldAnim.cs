@@ -1,102 +1,70 @@
 using System.Collections;
-
 using UnityEngine;
 
-/// <summary>
-/// Counts earned gold into the active profile over time.
-/// </summary>
+// Counts Earned gold into the active profile over time.
 public class GoldAnim : MonoBehaviour
 {
-    #region Fields
+   // The gold left to count; 0 when done.
+   public event GameEvent<int> OnEarnedChanged;
+   public int Earned;
+   public float Delay;
+   [SerializeField] float duration = 1f;
 
-    /// <summary>
-    /// Fired with the gold left to count; 0 when done.
-    /// </summary>
-    public event GameEvent<int> OnEarnedChanged;
+   int remaining;
+   Coroutine anim;
 
-    /// <summary>
-    /// The gold to count in. Set before <see cref="AnimCoins"/>.
-    /// </summary>
-    public int Earned;
+   public void AnimCoins()
+   {
+      StopAnim();
+      remaining = Earned;
+      anim = StartCoroutine(Anim());
+   }
 
-    /// <summary>
-    /// The wait before counting starts, in seconds.
-    /// </summary>
-    public float Delay;
+   // Counts all the gold left at once.
+   public void StopAnim()
+   {
+      if (anim != null)
+      {
+         StopCoroutine(anim);
+         anim = null;
+      }
+      Add(remaining);
+   }
 
-    [SerializeField]
-    private float duration = 1f;
+   IEnumerator Anim()
+   {
+      Raise();
+      yield return new WaitForSecondsUnscaled(Delay);
 
-    private int remaining;
+      float perSecond = Earned / Mathf.Max(duration, 0.01f);
+      float counted = 0f;
+      while (remaining > 0)
+      {
+         yield return null;
+         counted += perSecond * Time.unscaledDeltaTime;
+         int step = Mathf.Min((int)counted, remaining);
+         counted -= step;
+         Add(step);
+         Raise();
+      }
+      anim = null;
+   }
 
-    private Coroutine anim;
+   void Add(int gold)
+   {
+      if (gold <= 0)
+      {
+         return;
+      }
+      remaining -= gold;
+      GlobalBehaviour<ProfileLoader>.Instance.Active.Gold.Value += gold;
+   }
 
-    #endregion Fields
-
-    #region Methods
-
-    /// <summary>
-    /// Starts counting <see cref="Earned"/> into the profile.
-    /// </summary>
-    public void AnimCoins()
-    {
-        this.StopAnim();
-        this.remaining = this.Earned;
-        this.anim = this.StartCoroutine(this.Anim());
-    }
-
-    /// <summary>
-    /// Counts all the gold left at once.
-    /// </summary>
-    public void StopAnim()
-    {
-        if (this.anim != null)
-        {
-            this.StopCoroutine(this.anim);
-            this.anim = null;
-        }
-
-        this.Add(this.remaining);
-    }
-
-    private IEnumerator Anim()
-    {
-        this.Raise();
-        yield return new WaitForSecondsUnscaled(this.Delay);
-
-        float perSecond = this.Earned / Mathf.Max(this.duration, 0.01f);
-        float counted = 0f;
-        while (this.remaining > 0)
-        {
-            yield return null;
-            counted += perSecond * Time.unscaledDeltaTime;
-            int step = Mathf.Min((int)counted, this.remaining);
-            counted -= step;
-            this.Add(step);
-            this.Raise();
-        }
-
-        this.anim = null;
-    }
-
-    private void Add(int gold)
-    {
-        if (gold <= 0)
-        {
-            return;
-        }
-
-        this.remaining -= gold;
-        GlobalBehaviour<ProfileLoader>.Instance.Active.Gold.Value += gold;
-    }
-
-    private void Raise()
-    {
-        if (this.OnEarnedChanged != null)
-        {
-            this.OnEarnedChanged(this.remaining);
-        }
-    }
-
-    #endregion Methods
+   void Raise()
+   {
+      if (OnEarnedChanged != null)
+      {
+         OnEarnedChanged(remaining);
+      }
+   }
 }

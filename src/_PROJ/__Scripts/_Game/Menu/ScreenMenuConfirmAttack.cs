@@ -1,92 +1,63 @@
+using UnityEngine;
 using TMPro;
 
-using UnityEngine;
-
-/// <summary>
-/// Confirms the upgrade of a mage's basic attack for gold.
-/// </summary>
 public class ScreenMenuConfirmAttack : ScreenMenuBase
 {
-    #region Fields
+   [SerializeField] UiButtonUpgradeAttack buttonUpgradeAttack;
+   [SerializeField] TextMeshProUGUI labelName;
+   [SerializeField] TextMeshProUGUI labelPrice;
 
-    /// <summary>
-    /// The mage whose attack to upgrade. Set before the screen opens.
-    /// </summary>
-    public int SpellId = -1;
+   public int SpellId = -1;
+   Profile profile;
 
-    [SerializeField]
-    private UiButtonUpgradeAttack buttonUpgradeAttack = null;
+   int GetAttackCost()
+   {
+      int level = profile.BasicAttackLevels[SpellId].Value;
+      var sData = GlobalBehaviour<ProfileLoader>.Instance.SkillDataRef;
+      return sData.GetCost(SkillsData.GetAttackDamageId(SpellId), level);
+   }
 
-    [SerializeField]
-    private TextMeshProUGUI labelName = null;
+   public override void OnOpen()
+   {
+      base.OnOpen();
+      profile = GlobalBehaviour<ProfileLoader>.Instance.Active;
+      buttonUpgradeAttack.SpellId = SpellId;
+      buttonUpgradeAttack.OnUpgradeClicked += Buttons_OnUpgradeClicked;
+      labelName.text = GlobalBehaviour<SpellLoader>.Instance.SpellBookRef.Spells[SpellId].NameVisible;
+      labelPrice.text = GetAttackCost().ToString();
+      WindowRef.OnBackClicked += Buttons_OnBackClicked;
+   }
 
-    [SerializeField]
-    private TextMeshProUGUI labelPrice = null;
+   public override void OnClose()
+   {
+      WindowRef.OnBackClicked -= Buttons_OnBackClicked;
+      buttonUpgradeAttack.OnUpgradeClicked -= Buttons_OnUpgradeClicked;
+      profile = null;
+      SpellId = -1;
+      base.OnClose();
+   }
 
-    private Profile profile;
+   void Buttons_OnBackClicked()
+   {
+      GlobalBehaviour<ScreenMgrMenu>.Instance.Pop();
+   }
 
-    #endregion Fields
+   void Buttons_OnUpgradeClicked()
+   {
+      int cost = GetAttackCost();
+      if (profile.Gold.Value < cost)
+      {
+         Shop.NotEnoughGold();
+         return;
+      }
 
-    #region Methods
-
-    /// <summary>
-    /// Shows the attack to upgrade and its price.
-    /// </summary>
-    public override void OnOpen()
-    {
-        base.OnOpen();
-        this.profile = GlobalBehaviour<ProfileLoader>.Instance.Active;
-
-        this.buttonUpgradeAttack.SpellId = this.SpellId;
-        this.buttonUpgradeAttack.OnUpgradeClicked += this.Buttons_OnUpgradeClicked;
-        this.labelName.text = GlobalBehaviour<SpellLoader>.Instance.SpellBookRef.Spells[this.SpellId].NameVisible;
-        this.labelPrice.text = this.GetAttackCost().ToString();
-        this.WindowRef.OnBackClicked += this.Buttons_OnBackClicked;
-    }
-
-    /// <summary>
-    /// Stops listening to the buttons.
-    /// </summary>
-    public override void OnClose()
-    {
-        this.WindowRef.OnBackClicked -= this.Buttons_OnBackClicked;
-        this.buttonUpgradeAttack.OnUpgradeClicked -= this.Buttons_OnUpgradeClicked;
-        this.profile = null;
-        this.SpellId = -1;
-        base.OnClose();
-    }
-
-    private int GetAttackCost()
-    {
-        int level = this.profile.BasicAttackLevels[this.SpellId].Value;
-        SkillsData data = GlobalBehaviour<ProfileLoader>.Instance.SkillDataRef;
-        return data.GetCost(SkillsData.GetAttackDamageId(this.SpellId), level);
-    }
-
-    private void Buttons_OnBackClicked()
-    {
-        GlobalBehaviour<ScreenMgrMenu>.Instance.Pop();
-    }
-
-    private void Buttons_OnUpgradeClicked()
-    {
-        int cost = this.GetAttackCost();
-        if (this.profile.Gold.Value < cost)
-        {
-            Shop.NotEnoughGold();
-            return;
-        }
-
-        ObservableI32 level = this.profile.BasicAttackLevels[this.SpellId];
-        if (this.profile.SpellsUnlocked[this.SpellId].Value && level.Value + 1 < SpellBook.LvlMax)
-        {
-            level.Value++;
-            this.profile.Gold.Value -= cost;
-            this.profile.Save();
-        }
-
-        GlobalBehaviour<ScreenMgrMenu>.Instance.Pop();
-    }
-
-    #endregion Methods
+      ObservableI32 level = profile.BasicAttackLevels[SpellId];
+      if (profile.SpellsUnlocked[SpellId].Value && level.Value + 1 < SpellBook.LvlMax)
+      {
+         level.Value++;
+         profile.Gold.Value -= cost;
+         profile.Save();
+      }
+      GlobalBehaviour<ScreenMgrMenu>.Instance.Pop();
+   }
 }

@@ -1,58 +1,42 @@
 using UnityEngine;
 
-/// <summary>
-/// A button to upgrade a defense skill.
-/// </summary>
 public class UiButtonUpgradeSkill : UiButtonUpgrade
 {
-    /// <summary>
-    /// The name of the skill shown to the player.
-    /// </summary>
-    public string Name;
+   public string Name;
+   [SerializeField] SkillsData.ESkill skillId = SkillsData.ESkill.ShieldHp;
 
-    [SerializeField]
-    private SkillsData.ESkill skillId = SkillsData.ESkill.ShieldHp;
+   public SkillsData.ESkill SkillIdEx
+   {
+      get { return skillId; }
+      set
+      {
+         skillId = value;
+         Refresh();
+      }
+   }
 
-    /// <summary>
-    /// Gets or sets the skill; setting refreshes the button.
-    /// </summary>
-    public SkillsData.ESkill SkillIdEx
-    {
-        get { return this.skillId; }
+   protected override SkillsData.ESkill Skill
+   {
+      get { return skillId; }
+   }
 
-        set
-        {
-            this.skillId = value;
-            this.Refresh();
-        }
-    }
+   public static ObservableI32 GetSkillLevel(Profile profile, SkillsData.ESkill skill)
+   {
+      switch (skill)
+      {
+         case SkillsData.ESkill.ShieldHp:
+            return profile.ShieldLevel;
+         case SkillsData.ESkill.ObstacleHp:
+            return profile.ObstaclesLevel;
+         case SkillsData.ESkill.COUNT:
+            return null;
+      }
 
-    /// <inheritdoc/>
-    protected override SkillsData.ESkill Skill
-    {
-        get { return this.skillId; }
-    }
-
-    /// <summary>
-    /// Gets the profile's level of a skill.
-    /// </summary>
-    public static ObservableI32 GetSkillLevel(Profile profile, SkillsData.ESkill skill)
-    {
-        switch (skill)
-        {
-            case SkillsData.ESkill.ShieldHp:
-                return profile.ShieldLevel;
-            case SkillsData.ESkill.ObstacleHp:
-                return profile.ObstaclesLevel;
-            case SkillsData.ESkill.COUNT:
-                return null;
-        }
-
-        if (skill >= SkillsData.ESkill.Attack0Damage)
-        {
-            return profile.BasicAttackLevels[(skill - SkillsData.ESkill.Attack0Damage) / 2];
-        }
-
-        return profile.SpellLevels[(skill - SkillsData.ESkill.FireballDamage) / 2];
-    }
+      // Spell and attack skills come in pairs (damage, stat), one pair per spell or mage.
+      if (skill >= SkillsData.ESkill.Attack0Damage)
+      {
+         return profile.BasicAttackLevels[(skill - SkillsData.ESkill.Attack0Damage) / 2];
+      }
+      return profile.SpellLevels[(skill - SkillsData.ESkill.FireballDamage) / 2];
+   }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // A comic bubble over a unit's head; keeps its place relative to its owner.
-public class FxGuiComicBubble : FxSpriteAnim {
+public class FxGuiComicBubble : FxGui {
 
     Transform owner;
     Vector3 offset;
@@ -11,10 +11,6 @@ public class FxGuiComicBubble : FxSpriteAnim {
             owner = value;
             offset = transform.position - value.position;
         }
-    }
-
-    public override void OnCreated() {
-        mgr = FxGuiMetaMgr.Instance.GetPool(GetType());
     }
 
     public override void OnPooled() {

@@ -1,8 +1,2 @@
-using UnityEngine;
-
-public class FxGuiStars : FxSpriteAnim {
-
-    public override void OnCreated() {
-        mgr = FxGuiMetaMgr.Instance.GetPool(GetType());
-    }
+public class FxGuiStars : FxGui {
 }

@@ -1,12 +1,8 @@
 using UnityEngine;
 
-public class FxGuiX2 : FxSpriteAnim {
+public class FxGuiX2 : FxGui {
 
     public RectTransform Rect {
         get { return transform as RectTransform; }
-    }
-
-    public override void OnCreated() {
-        mgr = FxGuiMetaMgr.Instance.GetPool(GetType());
     }
 }
