@@ -24,7 +24,9 @@ public class LevelLoadTests : LevelTest
     {
         LevelData data = Resources.Load<LevelData>(LevelMgr.GetLevelPath(29));
         LevelTheme theme = Resources.Load<LevelTheme>("Themes/Forest");
-        string[] Units(int wave) => new WaveGenerator(ScriptableObject.CreateInstance<UnitSequences>())
+        UnitSequences sequences = ScriptableObject.CreateInstance<UnitSequences>();
+        sequences.Create();
+        string[] Units(int wave) => new WaveGenerator(sequences)
             .GenerateWave(theme, data.Waves[wave], 29, wave).Units.Select(u => u.Stats.name + u.Rail + u.IsMiniBoss).ToArray();
 
         Assert.Equal(Units(2), Units(2));

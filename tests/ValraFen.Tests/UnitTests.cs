@@ -82,9 +82,11 @@ public class UnitTests : LevelTest
         Play(0);
         LevelTheme theme = Level.Theme;
         var expected = new List<string>();
+        UnitSequences sequences = ScriptableObject.CreateInstance<UnitSequences>();
+        sequences.Create();
         for (int wave = 0; wave < Level.WavesCount; wave++)
         {
-            expected.AddRange(new WaveGenerator(ScriptableObject.CreateInstance<UnitSequences>()).GenerateWave(theme, Level.LevelRef.Waves[wave], 0, wave)
+            expected.AddRange(new WaveGenerator(sequences).GenerateWave(theme, Level.LevelRef.Waves[wave], 0, wave)
                 .Units.Select(u => u.Stats.name + u.Rail));
         }
         var spawned = new List<string>();

@@ -12,8 +12,6 @@ public class WaveGenerator
 
 	public WaveDataGenerated GenerateWave(LevelTheme theme, WaveData wave, int level, int waveIndex)
 	{
-		if (sequences.RailOrders == null)
-			sequences.Create();
 		var rng = new System.Random(sequences.Seed + level * 1000 + waveIndex);
 		var result = new WaveDataGenerated();
 		result.Stats = wave;
