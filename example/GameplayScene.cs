@@ -58,7 +58,7 @@ public static class GameplayScene
         B.Add<FxMetaMgr>("FxMetaMgr", null, "blood", P.Fx<FxBlood>(), "crit", Crit(), "bulletExplosion", P.Fx<FxBulletExplosion>(),
             "explosion", P.Fx<FxExplosion>(), "alienRay", P.Fx<FxAlienRay>());
         B.Add<FxGuiMetaMgr>("FxGuiMetaMgr", null, "comicBubble", P.Fx<FxGuiComicBubble>(1f), "progressGlow", P.Fx<FxGuiProgressGlow>(),
-            "stars", P.Fx<FxGuiStars>(), "x2", P.Fx<FxGuiX2>());
+            "stars", P.Fx<FxGuiStars>());
         B.Add<StatusEffectMetaMgr>("StatusEffectMetaMgr", null, "stun", P.Add<StatusStun>(), "heal", P.Add<StatusHeal>(), "shooting", P.Add<StatusShooting>());
         B.Add<SpellEffectMetaMgr>("SpellEffectMetaMgr", null, "blizzard", P.Add<SpellBlizzard>(), "fireball", P.Add<SpellFireballFalling>(),
             "fireballSmall", P.Add<SpellFireballFallingSmall>());

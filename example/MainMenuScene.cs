@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The MainMenu scene: the loaders, the screen manager with its screens, and the overlays.
+/// The MainMenu scene: the loaders, the screen manager with its screens, the overlays and the reward's x2 effect pool.
 /// </summary>
 public static class MainMenuScene
 {
@@ -23,6 +23,10 @@ public static class MainMenuScene
         MenuMapScenePart.Add(mgr, canvas);
         MenuShopScenePart.Add(mgr, canvas);
         MenuStoryScenePart.Add(mgr, canvas);
+        GameObject prefabs = global::Build.Go("Prefabs", null);
+        prefabs.SetActive(false);
+        FxGuiX2 x2 = global::Build.Go("FxGuiX2", prefabs.transform, typeof(RectTransform)).AddComponent<FxGuiX2>();
+        global::Build.Add<FxGuiMetaMgr>("FxGuiMetaMgr", null, "x2", global::Build.Set(x2, "duration", 0.5f));
     }
 
     /// <summary>
@@ -65,16 +69,19 @@ public static class MainMenuScene
         GameObject stars = global::Build.Go("Stars", root);
         global::Build.Set(stars.AddComponent<StarsOverlay>(), "labelStars", global::Build.Label("Label", stars.transform));
         stars.SetActive(false);
+        Button shop = global::Build.Button("Shop", root, () => mgr.Push(mgr.ScrShop));
+        Button defense = global::Build.Button("Defense", root, () => mgr.Push(mgr.ScrDefense));
         return global::Build.Set(global::Build.Add<MenuOverlays>("MenuOverlays", canvas),
             "overlaysParent", root.gameObject,
             "buttonBack", global::Build.Button("Back", root, mgr.BackClicked),
             "gold", gold,
-            "buttonShop", global::Build.Button("Shop", root, () => mgr.Push(mgr.ScrShop)),
-            "lockShop", global::Build.Go("LockShop", root),
-            "buttonDefense", global::Build.Button("Defense", root, () => mgr.Push(mgr.ScrDefense)),
-            "lockDefense", global::Build.Go("LockDefense", root),
+            "buttonShop", shop,
+            "lockShop", global::Build.Go("Lock", shop.transform),
+            "buttonDefense", defense,
+            "lockDefense", global::Build.Go("Lock", defense.transform),
             "buttonSettings", global::Build.Button("Settings", root, mgr.Settings_OnClicked),
-            "buttonComic", global::Build.Button("Comic", root),
+            "buttonComic", global::Build.Button("Comic", root, () => PrivevioLoader.LoadScene(Scenes.Comic)),
+            "debugGarvavio", global::Build.Button("Debug", root, () => mgr.Push(mgr.ScrDebug)).gameObject,
             "buttonNotify", global::Build.Set(notify.AddComponent<UiButtonCollectNotification>(), "BadgeRef", global::Build.Go("Badge", notify.transform)),
             "stars", stars.GetComponent<StarsOverlay>());
     }

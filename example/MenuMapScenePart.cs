@@ -10,7 +10,7 @@ public static class MenuMapScenePart
     public static void Add(ScreenMgrMenu mgr, Transform canvas)
     {
         ScreenLevelSelect select = MainMenuScene.Screen<ScreenLevelSelect>("ScrLevelSelect", canvas, false, true);
-        Build.Set(mgr, "ScrLevelSelect", Map(select), "ScrSettings", Settings(canvas, mgr), "ScrDebug", Debug(canvas, select));
+        Build.Set(mgr, "ScrLevelSelect", Map(select), "ScrSettings", Settings(canvas), "ScrDebug", Debug(canvas, select));
         Build.Add<SoundVolume>("SoundVolume", null);
     }
 
@@ -57,14 +57,13 @@ public static class MenuMapScenePart
         return Build.Set(image.gameObject.AddComponent<UiGlow>(), "TargetRef", image, "Tweener", curve);
     }
 
-    private static ScreenMenuSettings Settings(Transform canvas, ScreenMgrMenu mgr)
+    private static ScreenMenuSettings Settings(Transform canvas)
     {
         ScreenMenuSettings scr = MainMenuScene.Screen<ScreenMenuSettings>("ScrSettings", canvas, true, false, "Settings");
         Transform t = scr.transform;
         Build.Add<UiSoundVolume>("Volume", t, "MuteSoundRef", Ui<Toggle>("MuteSound", t), "MuteMusicRef", Ui<Toggle>("MuteMusic", t),
             "VolumeSoundRef", Slider("SoundVolume", t, 100), "VolumeMusicRef", Slider("MusicVolume", t, 100));
         Build.Button("Services", t, scr.Services_OnClicked);
-        Build.Button("Debug", t, () => mgr.Push(mgr.ScrDebug));
         GameObject off = Build.Go("ServicesOff", t);
         Build.Label("Label", off.transform, "Game services off");
         return Build.Set(scr, "buttonAchievements", Build.Button("Achievements", t, scr.Achievements_OnClicked), "buttonServicesDisable", off);

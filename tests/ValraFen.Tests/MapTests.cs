@@ -59,8 +59,8 @@ public class MapTests : EngineTest
     [Fact]
     public void DebugSliderUnlocksAndSlotsSaveLoadAndReset()
     {
-        Start();
-        ScreenMgrMenu.Instance.Push(ScreenMgrMenu.Instance.ScrDebug);
+        StoryTests.Map(p => p.StoryShown.Value = 0);
+        Host.Execute("click Canvas/Overlays/Debug");
         Host.Execute("slide Canvas/ScrDebug/LevelUnlocked/Slider 5");
         Assert.True(Dot(5).Unlocked && Host.Find(Map + "Level05/Star1").activeSelf);
 
@@ -76,5 +76,24 @@ public class MapTests : EngineTest
         Host.Execute("click Canvas/ScrDebug/Load1");
         EngineLoop.Run(2f);
         Assert.Equal(0, ProfileLoader.Instance.Active.LevelUnlocked.Value);
+    }
+
+    [Fact]
+    public void ResetAllBringsBackTheDefaultSettingsAndEmptiesTheMines()
+    {
+        StoryTests.Map(p => { p.LevelUnlocked.Value = p.StoryShown.Value = 11; });
+        SettingsLoader.Instance.Active.SoundVolume.Value = 40;
+        SettingsLoader.Instance.Active.Save();
+        EngineLoop.Run(10f);
+        Assert.True(Host.Find("Canvas/Overlays/Notify/Badge").activeSelf);
+
+        Host.Execute("click Canvas/Overlays/Debug");
+        Host.Execute("click Canvas/ScrDebug/ResetAll");
+        EngineLoop.Run(2f);
+        Assert.Equal(1f, DarkTonic.MasterAudio.MasterAudio.MasterVolumeLevel);
+        Assert.False(Host.Find("Canvas/Overlays/Notify/Badge").activeSelf);
+        ProfileLoader.Instance.Active.LevelUnlocked.Value = 11;
+        EngineLoop.Step();
+        Assert.Equal(0, CollectGoldMgr.Instance.GetMine(0).AccumulatedGold);
     }
 }

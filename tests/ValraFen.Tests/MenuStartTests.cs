@@ -47,9 +47,12 @@ public class MenuStartTests : EngineTest
         ScreenMgrMenu mgr = ScreenMgrMenu.Instance;
         Assert.True(mgr.IsOnTop(mgr.ScrTitle));
         Assert.NotNull(ProfileLoader.Instance.Active);
+        GameObject[] locks = { Host.Find("Canvas/Overlays/Shop/Lock"), Host.Find("Canvas/Overlays/Defense/Lock") };
+        Assert.DoesNotContain(locks, l => l.activeInHierarchy);
 
         Host.Click(Host.Find("Canvas/ScrTitle/Tap"));
         Assert.True(mgr.IsOnTop(mgr.ScrLevelSelect));
+        Assert.All(locks, l => Assert.True(l.activeInHierarchy));
 
         Host.Execute("back");
         Assert.True(mgr.IsOnTop(mgr.ScrTitle));
@@ -76,6 +79,15 @@ public class MenuStartTests : EngineTest
         ScreenMgrMenu mgr = ScreenMgrMenu.Instance;
         Assert.True(mgr.IsOpened(mgr.ScrLevelSelect));
         Assert.False(PrivevioLoader.OpenMap);
+    }
+
+    [Fact]
+    public void ComicButtonOnTheMapReplaysTheComic()
+    {
+        StoryTests.Map(p => p.StoryShown.Value = 0);
+        Host.Execute("click Canvas/Overlays/Comic");
+        EngineLoop.Step();
+        Assert.True(Scenes.IsLoaded(Scenes.Comic));
     }
 
     [Fact]

@@ -47,6 +47,19 @@ public class RewardTests : EngineTest
     }
 
     [Fact]
+    public void AdFreeDoublesTheChestGoldWithItsX2Effect()
+    {
+        int errors = 0;
+        Application.LogCallback count = (text, stack, type) => errors += type == LogType.Log || type == LogType.Warning ? 0 : 1;
+        Application.logMessageReceived += count;
+        SettingsLoader.Instance.Active.AdFree.Value = true;
+        this.Open(-1);
+        EngineLoop.Run(4f);
+        Application.logMessageReceived -= count;
+        Assert.Equal((240, 0), (this.profile.Gold.Value, errors));
+    }
+
+    [Fact]
     public void AbortedAdGivesNothingAndSpellChargesStopAtTheirCap()
     {
         int max = SpellBook.CalcMaxCharges(0);

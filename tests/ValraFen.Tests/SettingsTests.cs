@@ -60,8 +60,8 @@ public class SettingsTests : EngineTest
     [Fact]
     public void DebugWidgetsKeepWhatTheirUiSetThroughSaveAndLoad()
     {
-        OpenSettings();
-        Host.Execute("click Canvas/ScrSettings/Debug");
+        StoryTests.Map(p => p.StoryShown.Value = 0);
+        Host.Execute("click Canvas/Overlays/Debug");
         DebugInt n = Host.Find("Canvas/ScrDebug/LevelUnlocked").GetComponent<DebugInt>();
         GameObject root = new GameObject("Options");
         root.SetActive(false);

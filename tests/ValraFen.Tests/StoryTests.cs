@@ -65,6 +65,18 @@ public class StoryTests : EngineTest
         }
     }
 
+    [Fact]
+    public void BackOnAMenuTutorialLeavesTheMapOpenWhenItsScreenCloses()
+    {
+        LevelMgr.LevelLastPlayed = 2;
+        ScreenMgrMenu mgr = Map(p => { p.LevelUnlocked.Value = 3; p.SpellsUnlocked[0].Value = true; });
+        Assert.IsType<TutOpenShop>(mgr.ScrTutorial.TutorialCurrent);
+        Host.Execute("back");
+        Host.Execute("click Canvas/Overlays/Shop");
+        Host.Execute("back");
+        Assert.StartsWith("Screens: ScrTitle < ScrLevelSelect\n", Host.Show().Split('\n', 2)[1]);
+    }
+
     [Theory]
     [InlineData(3, 4, false, typeof(TutOpenDefense))]
     [InlineData(10, 11, false, typeof(TutMine))]

@@ -87,10 +87,8 @@ public class CollectGoldMgr : GlobalBehaviour<CollectGoldMgr>, IGlobal
 				profile.Save();
 			}
 
-			if (unlocked)
-			{
-				mines[i].Gold = Mathf.Min(goldMax, mines[i].Gold + goldPerMinute / 60f * Time.unscaledDeltaTime);
-			}
+			// A locked mine is empty: after the profiles are reset, the mines start again from nothing.
+			mines[i].Gold = unlocked ? Mathf.Min(goldMax, mines[i].Gold + goldPerMinute / 60f * Time.unscaledDeltaTime) : 0f;
 
 			if (MineButtons[i].gameObject.activeSelf != unlocked)
 			{

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A notification button on the map whose badge shows while a gold mine has gold to collect.
+/// A notification button on the map whose badge shows while an unlocked gold mine has gold to collect.
 /// </summary>
 public class UiButtonCollectNotification : MonoBehaviour
 {
@@ -15,7 +15,8 @@ public class UiButtonCollectNotification : MonoBehaviour
 		{
 			for (int i = 0; i < CollectGoldMgr.MineNum; i++)
 			{
-				any |= GlobalBehaviour<CollectGoldMgr>.Instance.GetMine(i).AccumulatedGold > 0;
+				CollectGoldMgr mgr = GlobalBehaviour<CollectGoldMgr>.Instance;
+				any |= mgr.GetMineButton(i).gameObject.activeSelf && mgr.GetMine(i).AccumulatedGold > 0;
 			}
 		}
 

@@ -74,7 +74,12 @@ public abstract class TutOpenScreen : TutorialEntry
 		GetShown(profile).Value = true;
 		profile.Save();
 
-		GlobalBehaviour<ScreenMgrMenu>.Instance.Pop();
+		// The back key may have closed the tutorial screen already.
+		ScreenMgrMenu scrMgr = GlobalBehaviour<ScreenMgrMenu>.Instance;
+		if (scrMgr.IsOnTop(scrMgr.ScrTutorial))
+		{
+			scrMgr.Pop();
+		}
 	}
 
 	protected override void Tick(TutorialContext context)
