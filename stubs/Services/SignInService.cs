@@ -8,12 +8,9 @@ namespace PlatformServices
     {
         public static bool SignedIn { get; private set; }
 
-        // Whether a sign-in succeeds (the host or a test may set false).
-        public static bool Available = true;
-
         public static void SignIn(Action<bool> onResult)
         {
-            SignedIn = Available;
+            SignedIn = true;
             onResult(SignedIn);
         }
 

@@ -59,7 +59,7 @@ public class PlayerState : GlobalBehaviour<PlayerState>, IGlobal
         int level = GlobalBehaviour<LevelMgr>.Instance.Level;
 
         int stars = StarsHelper.GetStarsCurrent();
-        if (CountStars(stars) > CountStars(profile.Stars[level].Value))
+        if (Profile.CountStars(stars) > Profile.CountStars(profile.Stars[level].Value))
         {
             profile.Stars[level].Value = stars;
         }
@@ -96,16 +96,5 @@ public class PlayerState : GlobalBehaviour<PlayerState>, IGlobal
         var screens = GlobalBehaviour<ScreenMgrGame>.Instance;
         (screens.ScrCompleted as ScreenCompleted).SetWon(won);
         screens.Push(screens.ScrCompleted);
-    }
-
-    static int CountStars(int stars)
-    {
-        if (stars < 0)
-            return 0;
-        int count = 0;
-        if (StarsHelper.GetStarTier1(stars)) count++;
-        if (StarsHelper.GetStarTier2(stars)) count++;
-        if (StarsHelper.GetStarTier3(stars)) count++;
-        return count;
     }
 }

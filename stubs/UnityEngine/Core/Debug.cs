@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
-    public enum RuntimePlatform { WindowsPlayer = 2, OSXPlayer = 1, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
-
     public static class Debug
     {
         static void Write(LogType type, string msg, string stack = "")

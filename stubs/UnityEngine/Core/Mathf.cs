@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Mathf and UnityEngine.Random (Unity engine): float maths and a seeded random source.
+// Stand-in for UnityEngine.Mathf and UnityEngine.Random (Unity engine): float maths and an unseeded random source.
 using System;
 
 namespace UnityEngine
@@ -6,7 +6,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = MathF.PI, Deg2Rad = MathF.PI / 180f, Rad2Deg = 180f / MathF.PI, Epsilon = float.Epsilon;
-        public const float Infinity = float.PositiveInfinity, NegativeInfinity = float.NegativeInfinity;
         public static float Abs(float f) => MathF.Abs(f);
         public static int Abs(int v) => Math.Abs(v);
         public static float Sin(float f) => MathF.Sin(f);

@@ -32,11 +32,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => new Scene { index = activeIndex };
 
-        internal static Scene GetSceneFor(GameObject go)
-        {
-            var root = go.transform.root.gameObject;
-            return new Scene { index = root.dontDestroy ? -2 : root.sceneIndex };
-        }
 
         public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single)
         {

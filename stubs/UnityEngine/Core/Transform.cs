@@ -143,8 +143,6 @@ namespace UnityEngine
             set { var d = value - offsetMax; sizeDelta += d; anchoredPosition += Vector2.Scale(d, pivot); }
         }
 
-        public enum Axis { Horizontal, Vertical }
-
         internal override void CopyFrom(Transform src)
         {
             base.CopyFrom(src);

@@ -122,17 +122,9 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
         private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
 
-        public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; floats = new Dictionary<int, float>(source.floats); }
-
-        public Color color = Color.white;
-
         public void SetFloat(int id, float value) { floats[id] = value; }
-        public void SetFloat(string name, float value) { SetFloat(Shader.PropertyToID(name), value); }
     }
 
     public static class Gizmos

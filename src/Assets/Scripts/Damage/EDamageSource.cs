@@ -1,5 +1,4 @@
-public enum EDamageSource
-{
+public enum EDamageSource {
     Bullet,
     Spell,
     Explosion,

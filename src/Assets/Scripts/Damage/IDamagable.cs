@@ -1,4 +1,3 @@
-public interface IDamagable
-{
+public interface IDamagable {
     void ApplyDamage(float dmg, EDamageSource source, bool overTime = false);
 }

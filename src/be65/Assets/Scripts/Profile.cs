@@ -134,11 +134,18 @@ public class Profile
         int count = 0;
         foreach (ObservableI32 stars in this.Stars)
         {
-            int s = stars.Value;
-            count += (StarsHelper.GetStarTier1(s) ? 1 : 0) + (StarsHelper.GetStarTier2(s) ? 1 : 0) + (StarsHelper.GetStarTier3(s) ? 1 : 0);
+            count += CountStars(stars.Value);
         }
 
         return count;
+    }
+
+    /// <summary>
+    /// Counts the stars of one level.
+    /// </summary>
+    public static int CountStars(int stars)
+    {
+        return (StarsHelper.GetStarTier1(stars) ? 1 : 0) + (StarsHelper.GetStarTier2(stars) ? 1 : 0) + (StarsHelper.GetStarTier3(stars) ? 1 : 0);
     }
 
     /// <summary>
