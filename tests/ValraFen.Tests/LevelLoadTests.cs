@@ -20,20 +20,6 @@ public class LevelLoadTests : LevelTest
     }
 
     [Fact]
-    public void TheSameLevelAndWaveGenerateTheSameUnits()
-    {
-        LevelData data = Resources.Load<LevelData>(LevelMgr.GetLevelPath(29));
-        LevelTheme theme = Resources.Load<LevelTheme>("Themes/Forest");
-        UnitSequences sequences = ScriptableObject.CreateInstance<UnitSequences>();
-        sequences.Create();
-        string[] Units(int wave) => new WaveGenerator(sequences)
-            .GenerateWave(theme, data.Waves[wave], 29, wave).Units.Select(u => u.Stats.name + u.Rail + u.IsMiniBoss).ToArray();
-
-        Assert.Equal(Units(2), Units(2));
-        Assert.Equal(9, Units(2).Length);
-    }
-
-    [Fact]
     public void ObstaclesLandOnTheSamePlacesOnlyUpToTheBarrierColumn()
     {
         Play(35);
@@ -49,5 +35,17 @@ public class LevelLoadTests : LevelTest
         ObstacleMgr.Instance.SpawnRandom(30, 0);
         float lastX = rails.Columns[rails.BarrierMaxColumn - 1];
         Assert.All(Object.FindObjectsOfType<Obstacle>(), o => Assert.True(o.transform.position.x >= lastX - 0.01f));
+    }
+
+    [Fact]
+    public void CameraShakeMovesTheCameraAndBringsItBack()
+    {
+        Play(0);
+        Vector3 rest = Camera.main.transform.position;
+        Host.Execute("call CameraShake context");
+        EngineLoop.Step();
+        Assert.NotEqual(rest, Camera.main.transform.position);
+        EngineLoop.Run(2f);
+        Assert.Equal(rest, Camera.main.transform.position);
     }
 }

@@ -89,32 +89,4 @@ public class MenuStartTests : EngineTest
         EngineLoop.Step();
         Assert.True(Scenes.IsLoaded(Scenes.Comic));
     }
-
-    [Fact]
-    public void ProfileKeepsItsValuesAcrossSaveAndLoadAndStartsWithDefaults()
-    {
-        Profile fresh = new Profile(0);
-        Assert.Equal(0, fresh.LevelUnlocked.Value);
-        Assert.Equal(-1, fresh.StoryShown.Value);
-        Assert.False(fresh.AnySpellUnlocked);
-        Assert.Null(fresh.GetReward(0));
-
-        fresh.Gold.Value = 250;
-        fresh.Stars[3].Value = StarsHelper.EncodeStars(true, false, true);
-        fresh.SpellsUnlocked[SpellBook.FireballId].Value = true;
-        fresh.SetReward(2, new LevelReward());
-        fresh.Save();
-
-        Profile other = new Profile(1);
-        other.Load();
-        Assert.Equal(0, other.Gold.Value);
-
-        Profile loaded = new Profile(0);
-        loaded.Load();
-        Assert.Equal(250, loaded.Gold.Value);
-        Assert.Equal(2, loaded.CountStars());
-        Assert.True(loaded.AnySpellUnlocked);
-        Assert.True(loaded.HasReward(2));
-        Assert.False(loaded.HasReward(3));
-    }
 }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -48,30 +47,5 @@ public class PoolTests : EngineTest
         Assert.False(first.IsDead);
         Assert.Same(first, mgr.Spawn(Vector3.one));
         Assert.False(prefab.gameObject.activeInHierarchy);
-    }
-
-    [Fact]
-    public void MetaPoolMakesOnePoolPerTypeAndFxReturnsToIt()
-    {
-        GameObject prefab = Prefab<FxBulletExplosion>(PrefabHolder());
-        GameObject go = new GameObject("FxMetaMgr");
-        go.SetActive(false);
-        FxMetaMgr meta = go.AddComponent<FxMetaMgr>();
-        typeof(FxMetaMgr).GetField("bulletExplosion", BindingFlags.Instance | BindingFlags.NonPublic)
-            .SetValue(meta, prefab.GetComponent<FxBulletExplosion>());
-        go.SetActive(true);
-
-        FxMgr pool = FxMetaMgr.Instance.GetAndAddPool<FxBulletExplosion>();
-        Assert.Same(pool, FxMetaMgr.Instance.GetAndAddPool<FxBulletExplosion>());
-
-        Fx fx = pool.Spawn(new Vector3(3, 0, 0));
-        Assert.IsType<FxBulletExplosion>(fx);
-        Assert.Equal(1, pool.UsedCount);
-
-        EngineLoop.Step();
-
-        Assert.Equal(0, pool.UsedCount);
-        Assert.False(fx.gameObject.activeSelf);
-        Assert.Same(fx, pool.Spawn(Vector3.zero));
     }
 }

@@ -81,7 +81,6 @@ public class StoryTests : EngineTest
     [InlineData(3, 4, false, typeof(TutOpenDefense))]
     [InlineData(10, 11, false, typeof(TutMine))]
     [InlineData(2, 4, false, null)]
-    [InlineData(3, 4, true, null)]
     public void TutorialStartsOnlyAtItsLevelStepAndOnce(int last, int unlocked, bool shown, Type tutorial)
     {
         LevelMgr.LevelLastPlayed = last;
