@@ -196,6 +196,7 @@ public static class GameplayScene
             redirects[i] = box.GetComponent<DamagableRedirect>();
         }
         EnergyBar bar = Bar("BaseBar", hud);
+        bar.ValueF = 1f;
         UiGlow glow = B.Set(bar.gameObject.AddComponent<UiGlow>(), "Tweener", AnimationCurve.Linear(0f, 1f, 1f, 0f), "Once", true);
         glow.enabled = false;
         GameObject hitGlow = B.Go("HitGlow", go.transform);

@@ -44,11 +44,14 @@ public class LevelEndTests : LevelTest
     }
 
     [Fact]
-    public void ALostLevelUnlocksNothing()
+    public void ALostLevelUnlocksNothingAndKeepsWhatWasBoughtInIt()
     {
         Play(0);
+        ProfileLoader.Instance.Active.SpellCharges[0].Value = 1;
         PlayerState.Instance.LevelLost();
-        Profile profile = ProfileLoader.Instance.Active;
+        Profile profile = new Profile(0);
+        profile.Load();
+        Assert.Equal(1, profile.SpellCharges[0].Value);
         Assert.Equal(0, profile.LevelUnlocked.Value);
         Assert.Equal(0, profile.Stars[0].Value);
         Assert.False(profile.HasReward(0));

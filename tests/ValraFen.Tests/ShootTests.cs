@@ -23,6 +23,20 @@ public class ShootTests : LevelTest
         Host.Execute("touch up " + At(xy.Length - 2));
     }
 
+    [Fact]
+    public void AnAlienThrownByAnExplosionIsDeadInItsFlightAndNotShot()
+    {
+        Play(0);
+        UnitRefs alien = Alien(0f);
+        alien.DamagableRef.ApplyDamage(50f, EDamageSource.Explosion);
+        EngineLoop.Step();
+        Assert.Equal(EUnitStates.Dead, alien.StateMachineRef.StateCurrent);
+        float x = alien.TouchRef.transform.position.x;
+        Swipe(x, 4f, x, -4.6f);
+        EngineLoop.Run(1f);
+        Assert.Equal(0, PlayerScore.Instance.BulletsShot);
+    }
+
     // The first shot at a crit rate under 0.1 never crits (the counter starts under 0.9).
     [Fact]
     public void ASwipeShootsEachAlienOnceByTheProfilesAttackDamage()

@@ -27,6 +27,7 @@ public class UnitTests : LevelTest
         Play(0);
         BaseDamagable hp = Object.FindObjectOfType<BaseDamagable>();
         Assert.Equal(5f, hp.HealthMax);
+        Assert.Equal(1f, Host.Find("Canvas/Hud/BaseBar").GetComponent<EnergyBar>().ValueF);
         UnitRefs brute = Spawn("Brute", 3, 6f);
 
         RunUntil(() => hp.Health < hp.HealthMax);
@@ -74,6 +75,16 @@ public class UnitTests : LevelTest
         Assert.Equal(1, PlayerScore.Instance.SurvivorsSaved);
         Assert.False(dwarf.gameObject.activeSelf);
         Assert.Equal("1/2", Host.Find("Canvas/Hud/Survivors/Label").GetComponent<TMPro.TMP_Text>().text);
+    }
+
+    [Fact]
+    public void InAnEndlessRunTheDwarvesSavedAddUpAsTheirCount()
+    {
+        Play(0);
+        PlayerState.Instance.Endless = true;
+        PlayerScore.Instance.SurvivorSaved();
+        Level.Level = 1;
+        Assert.Equal((1, 4), (PlayerScore.Instance.SurvivorsSaved, Level.FriendCount));
     }
 
     [Fact]

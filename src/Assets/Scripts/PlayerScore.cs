@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// The level's score: bullets shot and dwarves saved.
+/// The level's score: bullets shot, and dwarves saved through the run (an endless run keeps the scene).
 public class PlayerScore : GlobalBehaviour<PlayerScore>, IGlobal
 {
     public int BulletsShot;
@@ -25,7 +25,6 @@ public class PlayerScore : GlobalBehaviour<PlayerScore>, IGlobal
     void LevelMgr_OnLevelChanged(int level)
     {
         BulletsShot = 0;
-        SurvivorsSaved = 0;
         if (OnSurvivorsSavedChanged != null) OnSurvivorsSavedChanged(SurvivorsSaved);
     }
 

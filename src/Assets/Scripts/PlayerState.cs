@@ -88,6 +88,7 @@ public class PlayerState : GlobalBehaviour<PlayerState>, IGlobal
         if (ended)
             return;
         ended = true;
+        GlobalBehaviour<ProfileLoader>.Instance.Active.Save();
         OpenCompleted(false);
     }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// A barrier or a dynamite on the playfield: aliens stop at it and break it; a dynamite blows up when it breaks.
-public class Obstacle : Damagable, ISwipable
+public class Obstacle : Damagable
 {
     [SerializeField]
     private SpriteRenderer SpriteRef;
@@ -29,14 +29,6 @@ public class Obstacle : Damagable, ISwipable
         TargetRef.ResetState();
         HealthMax = hp;
         GetHpBar();
-    }
-
-    public void TouchSwipe(int gestureId)
-    {
-        if (isDynamite && TargetRef.CanBeMarked)
-        {
-            TargetRef.Mark();
-        }
     }
 
     public override void Die()

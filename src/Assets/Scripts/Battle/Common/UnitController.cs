@@ -59,18 +59,21 @@ public class UnitController : MonoBehaviour
 		Refs.StateMachineRef.EnterState(EUnitStates.Dead);
 	}
 
+	// dead while it flies (the flight stops its animator): pooled when the flight ends
 	public void FlyExploded(float damage)
 	{
-		dead = true;
+		Die();
+		Refs.AnimRef.Play(Refs.StateMachineRef.GetHash(EUnitStates.Dead));
 		ExplodedRef.StartMoving(damage);
 	}
 
 	private void Update()
 	{
+		// the dead too: the Dead state stops its animation during a flight
+		Refs.AnimRef.speed = TimescaleEffective;
 		if (dead || !Refs.PoolableRef.OnBattlefield)
 			return;
 
-		Refs.AnimRef.speed = TimescaleEffective;
 		Refs.MoveRef.SetVelocity();
 
 		var stats = Refs.StatsRef;
