@@ -75,8 +75,10 @@ public static class GameplayScene
         Progress(hud);
         ScreenCompleted completed = MainMenuScene.Screen<ScreenCompleted>("ScrCompleted", canvas, false, false);
         B.Set(completed, "LabelRef", B.Label("Label", completed.transform), "StarsRef", Stars(completed.transform));
-        B.Add<ScreenMgrGame>("ScreenMgrGame", null, "ScrCompleted", completed, "ScrConsole", DebugConsoleUi.BuildConsole(canvas),
-            "ScrMoreGold", MainMenuScene.Screen<ScreenMenuMoreGold>("ScrMoreGold", canvas, true, true, "Not enough gold"));
+        ScreenMgrGame screens = B.Add<ScreenMgrGame>("ScreenMgrGame", null, "ScrCompleted", completed, "ScrConsole", DebugConsoleUi.BuildConsole(canvas),
+            "ScrMoreGold", MainMenuScene.Screen<ScreenMenuMoreGold>("ScrMoreGold", canvas, true, true, "Not enough gold"), "ScrDebug", Debug(canvas));
+        B.Button("Debug", hud, () => screens.Push(screens.ScrDebug));
+        B.Button("Close", screens.ScrDebug.transform, screens.Pop);
         GameObject cross = B.Go("Crosshair", null, typeof(FollowObject));
         B.Set(cross.AddComponent<CrosshairPoolable>(), "CrosshairRef", B.Set(cross.AddComponent<Crosshair>(), "FollowRef", cross.GetComponent<FollowObject>()));
         B.Add<SpriteNum>("SpriteNum", hud, "DigitSingle", B.Add<SpriteRenderer>("Digit", hud), "DigitLeft", B.Add<SpriteRenderer>("DigitLeft", hud),
@@ -222,6 +224,28 @@ public static class GameplayScene
         Transform survivors = B.Go("Survivors", hud, typeof(RectTransform)).transform;
         B.Set(survivors.gameObject.AddComponent<SurvivorsCounter>(), "LabelRef", B.Label("Label", survivors), "IconRef",
             B.Go("Icon", survivors, typeof(RectTransform)).AddComponent<Image>(), "StarsRef", Stars(survivors));
+    }
+
+    /// <summary>
+    /// The debug options screen (closed): a widget of each kind, each saved in PlayerPrefs under its object's name.
+    /// </summary>
+    private static ScreenDebug Debug(Transform canvas)
+    {
+        GameObject screen = B.Go("ScrDebug", canvas, typeof(RectTransform), typeof(DebugOptions));
+        Transform t = screen.transform;
+        GameObject flag = B.Go("Bool", t, typeof(RectTransform), typeof(Toggle));
+        B.Set(flag.AddComponent<DebugBool>(), "ToggleRef", flag.GetComponent<Toggle>());
+        Slider f = B.Go("Float", t, typeof(RectTransform)).AddComponent<Slider>();
+        B.Set(f.gameObject.AddComponent<DebugFloat>(), "SliderRef", f, "InputRef", B.Go("Input", f.transform, typeof(RectTransform)).AddComponent<InputField>());
+        Slider n = B.Go("Int", t, typeof(RectTransform)).AddComponent<Slider>();
+        n.maxValue = 10f;
+        n.wholeNumbers = true;
+        B.Set(n.gameObject.AddComponent<DebugInt>(), "SliderRef", n, "InputRef", B.Go("Input", n.transform, typeof(RectTransform)).AddComponent<InputField>());
+        ToggleGroup group = B.Go("Group", t, typeof(RectTransform)).AddComponent<ToggleGroup>();
+        B.Set(group.gameObject.AddComponent<DebugToggleGroup>(), "ToggleGroupRef", group, "Toggles",
+            Enumerable.Range(0, 3).Select(i => B.Set(B.Go("Toggle" + i, group.transform, typeof(RectTransform)).AddComponent<Toggle>(), "toggleGroup", group)).ToList());
+        screen.SetActive(false);
+        return screen.AddComponent<ScreenDebug>();
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using DarkTonic.MasterAudio;
 using PlatformServices;
 using UnityEngine;
@@ -25,6 +24,19 @@ public class SettingsTests : EngineTest
     private static T Ui<T>(string name) where T : Component
     {
         return Host.Find("Canvas/ScrSettings/" + name).GetComponent<T>();
+    }
+
+    private static T Option<T>(string name) where T : Component
+    {
+        return Host.Find("Canvas/ScrDebug/" + name).GetComponent<T>();
+    }
+
+    private static void OpenDebugInALevel()
+    {
+        EngineLoop.Reset();
+        SceneManager.LoadScene(Scenes.Gameplay);
+        EngineLoop.Run(0.5f);
+        Host.Execute("click Canvas/Hud/Debug");
     }
 
     [Fact]
@@ -58,42 +70,18 @@ public class SettingsTests : EngineTest
     }
 
     [Fact]
-    public void DebugWidgetsKeepWhatTheirUiSetThroughSaveAndLoad()
+    public void DebugOptionsInALevelAreSavedWhenTheirScreenClosesAndLoadedWhenItOpens()
     {
-        OpenSettings();
-        Host.Execute("click Canvas/ScrSettings/Debug");
-        DebugInt n = Host.Find("Canvas/ScrDebug/LevelUnlocked").GetComponent<DebugInt>();
-        GameObject root = new GameObject("Options");
-        root.SetActive(false);
-        Toggle flag = Build.Go("Toggle", root.transform).AddComponent<Toggle>();
-        InputField input = Build.Go("Input", root.transform).AddComponent<InputField>();
-        ToggleGroup group = root.AddComponent<ToggleGroup>();
-        List<Toggle> modes = new List<Toggle>();
-        for (int i = 0; i < 3; ++i)
-        {
-            modes.Add(Build.Set(Build.Go("Mode" + i, root.transform).AddComponent<Toggle>(), "toggleGroup", group));
-        }
-        DebugBool b = Build.Add<DebugBool>("Bool", root.transform, "ToggleRef", flag);
-        DebugFloat f = Build.Add<DebugFloat>("Float", root.transform, "SliderRef", root.AddComponent<Slider>(), "InputRef", input);
-        DebugToggleGroup g = Build.Add<DebugToggleGroup>("Group", root.transform, "ToggleGroupRef", group, "Toggles", modes);
-        root.SetActive(true);
-        EngineLoop.Step();
+        OpenDebugInALevel();
+        Host.Execute("click Canvas/ScrDebug/Bool");
+        Host.Execute("type Canvas/ScrDebug/Float/Input 0.5");
+        Host.Execute("slide Canvas/ScrDebug/Int 7");
+        Host.Execute("click Canvas/ScrDebug/Group/Toggle1");
+        Host.Execute("click Canvas/ScrDebug/Close");
 
-        flag.isOn = true;
-        input.onEndEdit.Invoke("0.5");
-        modes[2].isOn = true;
-        n.SliderRef.value = 7;
-        EngineLoop.Step();
-        ISavable[] all = { b, f, g, n };
-        System.Array.ForEach(all, w => w.Save());
-        flag.isOn = false;
-        f.SliderRef.value = 0.25f;
-        modes[1].isOn = true;
-        n.InputRef.onEndEdit.Invoke("3");
-        EngineLoop.Step();
-        Assert.Equal((false, 0.25f, 1, 3), (b.Value, f.Value, g.Value, n.Value));
-        System.Array.ForEach(all, w => w.Load());
-        Assert.Equal((true, 0.5f, 2, 7), (b.Value, f.Value, g.Value, n.Value));
-        Assert.True(modes[2].isOn && !modes[1].isOn && input.text == "0.5" && n.SliderRef.value == 7);
+        OpenDebugInALevel();
+        Assert.Equal((true, 0.5f, 7, 1), (Option<DebugBool>("Bool").Value, Option<DebugFloat>("Float").Value, Option<DebugInt>("Int").Value, Option<DebugToggleGroup>("Group").Value));
+        Assert.True(Option<Toggle>("Bool").isOn && Option<Slider>("Float").value == 0.5f && Option<InputField>("Int/Input").text == "7");
+        Assert.True(Option<Toggle>("Group/Toggle1").isOn && !Option<Toggle>("Group/Toggle0").isOn);
     }
 }

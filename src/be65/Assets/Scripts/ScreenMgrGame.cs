@@ -17,6 +17,11 @@ public class ScreenMgrGame : ScreenMgr<ScreenMgrGame>
     public ScreenConsole ScrConsole;
 
     /// <summary>
+    /// The debug options screen.
+    /// </summary>
+    public ScreenDebug ScrDebug;
+
+    /// <summary>
     /// The screen that offers more gold.
     /// </summary>
     public ScreenBase ScrMoreGold;
