@@ -27,5 +27,7 @@ public static class Program
                 break;
             }
         }
+        // The player quits: Unity destroys every object, which gets OnDisable and OnDestroy.
+        EngineLoop.Reset();
     }
 }

@@ -29,7 +29,8 @@ public class ConsoleTests : EngineTest
         Assert.Equal(new[] { "W low ammo", "E Emode Not implemented: 9" }, Entries(mgr.ScrConsole));
 
         Host.Execute("click Canvas/ScrConsole/List/Msg(Clone)");
-        Assert.True(Host.Find("Canvas/ScrConsole/List/Msg(Clone)/Stack").GetComponent<Text>().enabled);
+        Text stack = Host.Find("Canvas/ScrConsole/List/Msg(Clone)/Stack").GetComponent<Text>();
+        Assert.True(stack.enabled && stack.text.Length > 0);
 
         Debug.LogException(new System.InvalidOperationException("bad"));
         EngineLoop.Step();

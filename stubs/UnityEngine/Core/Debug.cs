@@ -10,11 +10,12 @@ namespace UnityEngine
 
     public static class Debug
     {
-        static void Write(LogType type, string msg, string stack = "")
+        static void Write(LogType type, string msg, string stack = null)
         {
             string prefix = type == LogType.Warning ? "[Warning] " : type == LogType.Log ? "" : "[Error] ";
             Console.Out.WriteLine(prefix + msg);
-            Application.RaiseLog(msg, stack, type);
+            // Unity passes the stack trace of the call that logged a warning or an error.
+            Application.RaiseLog(msg, stack ?? (type == LogType.Log ? "" : new System.Diagnostics.StackTrace(1, true).ToString()), type);
         }
 
         public static void Log(object message) => Write(LogType.Log, message?.ToString() ?? "Null");
