@@ -24,9 +24,10 @@ public class ConsoleTests : EngineTest
         Assert.False(mgr.IsOpened(mgr.ScrConsole));
 
         Debug.LogWarning("low ammo");
-        Host.Execute("call Player PlayerInput.GetMode 9");
+        Debug.LogError("no mage");
+        EngineLoop.Step();
         Assert.True(mgr.IsOnTop(mgr.ScrConsole));
-        Assert.Equal(new[] { "W low ammo", "E Emode Not implemented: 9" }, Entries(mgr.ScrConsole));
+        Assert.Equal(new[] { "W low ammo", "E no mage" }, Entries(mgr.ScrConsole));
 
         Host.Execute("click Canvas/ScrConsole/List/Msg(Clone)");
         Text stack = Host.Find("Canvas/ScrConsole/List/Msg(Clone)/Stack").GetComponent<Text>();

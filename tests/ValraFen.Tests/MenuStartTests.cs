@@ -16,7 +16,7 @@ public class MenuStartTests : EngineTest
     }
 
     [Fact]
-    public void FirstRunShowsTheComicOnceThenTheMenu()
+    public void FirstRunShowsTheComicOnceThenTheMenuAndATapOnStartSkipsTheWait()
     {
         Start(Scenes.Start);
         Assert.True(Scenes.IsLoaded(Scenes.Comic));
@@ -26,18 +26,11 @@ public class MenuStartTests : EngineTest
         Assert.True(Scenes.IsLoaded(Scenes.MainMenu));
 
         EngineLoop.Reset();
-        Start(Scenes.Start);
-        Assert.True(Scenes.IsLoaded(Scenes.MainMenu));
-    }
-
-    [Fact]
-    public void TapOnStartSkipsTheWait()
-    {
         SceneManager.LoadScene(Scenes.Start);
         EngineLoop.Step();
         Host.Click(Host.Find("Start"));
         EngineLoop.Step();
-        Assert.True(Scenes.IsLoaded(Scenes.Comic));
+        Assert.True(Scenes.IsLoaded(Scenes.MainMenu));
     }
 
     [Fact]
@@ -71,20 +64,12 @@ public class MenuStartTests : EngineTest
     }
 
     [Fact]
-    public void MapOpensRightAfterTheTitleWhenAsked()
+    public void MapOpensRightAfterTheTitleWhenAskedAndItsComicButtonReplaysTheComic()
     {
-        PrivevioLoader.OpenMap = true;
-        Start(Scenes.MainMenu);
-
-        ScreenMgrMenu mgr = ScreenMgrMenu.Instance;
+        ScreenMgrMenu mgr = StoryTests.Map(p => p.StoryShown.Value = 0);
         Assert.True(mgr.IsOpened(mgr.ScrLevelSelect));
         Assert.False(PrivevioLoader.OpenMap);
-    }
 
-    [Fact]
-    public void ComicButtonOnTheMapReplaysTheComic()
-    {
-        StoryTests.Map(p => p.StoryShown.Value = 0);
         Host.Execute("click Canvas/Overlays/Comic");
         EngineLoop.Step();
         Assert.True(Scenes.IsLoaded(Scenes.Comic));

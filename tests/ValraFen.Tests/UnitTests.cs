@@ -67,22 +67,16 @@ public class UnitTests : LevelTest
     }
 
     [Fact]
-    public void ADwarfReachingSafetyIsSaved()
+    public void ADwarfReachingSafetyIsSavedAndCountsThroughAnEndlessRun()
     {
         Play(0);
+        PlayerState.Instance.Endless = true;
         UnitRefs dwarf = Spawn("Dwarf", 0, 8f);
         RunUntil(() => PlayerScore.Instance.SurvivorsSaved > 0);
         Assert.Equal(1, PlayerScore.Instance.SurvivorsSaved);
         Assert.False(dwarf.gameObject.activeSelf);
         Assert.Equal("1/2", Host.Find("Canvas/Hud/Survivors/Label").GetComponent<TMPro.TMP_Text>().text);
-    }
 
-    [Fact]
-    public void InAnEndlessRunTheDwarvesSavedAddUpAsTheirCount()
-    {
-        Play(0);
-        PlayerState.Instance.Endless = true;
-        PlayerScore.Instance.SurvivorSaved();
         Level.Level = 1;
         Assert.Equal((1, 4), (PlayerScore.Instance.SurvivorsSaved, Level.FriendCount));
     }
