@@ -32,7 +32,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => new Scene { index = activeIndex };
 
-
         public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single)
         {
             int i = scenes.FindIndex(s => s.name == name);

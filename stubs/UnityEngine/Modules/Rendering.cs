@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's rendering types (Unity engine): Camera, Renderer, SpriteRenderer, Sprite, Texture, Material,
 // Shader, Gizmos, GL. Plain holders of values; nothing is drawn.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -122,9 +121,8 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
-
-        public void SetFloat(int id, float value) { floats[id] = value; }
+        // Nothing is drawn, so nothing reads a shader value back.
+        public void SetFloat(int id, float value) { }
     }
 
     public static class Gizmos

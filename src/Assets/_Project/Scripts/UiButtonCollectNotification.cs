@@ -13,9 +13,9 @@ public class UiButtonCollectNotification : MonoBehaviour
 		bool any = false;
 		if (GlobalBehaviour<CollectGoldMgr>.HasInstance)
 		{
+			CollectGoldMgr mgr = GlobalBehaviour<CollectGoldMgr>.Instance;
 			for (int i = 0; i < CollectGoldMgr.MineNum; i++)
 			{
-				CollectGoldMgr mgr = GlobalBehaviour<CollectGoldMgr>.Instance;
 				any |= mgr.GetMineButton(i).gameObject.activeSelf && mgr.GetMine(i).AccumulatedGold > 0;
 			}
 		}
