@@ -44,5 +44,10 @@ public class LevelSheetTests : EngineTest
 
         Assert.Null(csv);
         Assert.Equal("Wrong column number at row 3. Value: 3, Expected: 24", error);
+
+        // A sheet that is rejected, empty or only a header has no waves.
+        Assert.Empty(WaveParser.FromString(Header + "0,2,3\n", 0));
+        Assert.Empty(WaveParser.FromString(Header));
+        Assert.Null(CSVParser.Parse(""));
     }
 }

@@ -32,7 +32,10 @@ public class MapTests : EngineTest
         Assert.True(Scenes.IsLoaded(Scenes.MainMenu));
         Assert.False(GameplaySceneArgs.Exists);
 
+        // A double tap: the second comes before the scene loads.
         Host.Find(Map + "Level00").GetComponent<Button>().OnPointerClick(null);
+        Host.Find(Map + "Level00").GetComponent<Button>().OnPointerClick(null);
+        Assert.Single(Object.FindObjectsOfType<Transform>(true), t => t.name == "_SceneArgs");
         GameplaySceneArgs args = GameplaySceneArgs.Get();
         Assert.Equal((0, 0, false), (args.Level, args.ProfileId, args.Endless));
         EngineLoop.Step();

@@ -67,7 +67,7 @@ public class UnitTests : LevelTest
     }
 
     [Fact]
-    public void ADwarfReachingSafetyIsSavedAndCountsThroughAnEndlessRun()
+    public void ADwarfReachingSafetyIsSavedAndAnEndlessRunGoesOnToTheNextLevel()
     {
         Play(0);
         PlayerState.Instance.Endless = true;
@@ -77,8 +77,11 @@ public class UnitTests : LevelTest
         Assert.False(dwarf.gameObject.activeSelf);
         Assert.Equal("1/2", Host.Find("Canvas/Hud/Survivors/Label").GetComponent<TMPro.TMP_Text>().text);
 
+        Level.WaveEnded();
         Level.Level = 1;
         Assert.Equal((1, 4), (PlayerScore.Instance.SurvivorsSaved, Level.FriendCount));
+        Level.WaveEnded();
+        Assert.NotNull(Host.Find("Canvas/Hud/Progress/Separators/Separator(Clone)").GetComponent<UnityEngine.UI.Image>().sprite);
     }
 
     [Fact]

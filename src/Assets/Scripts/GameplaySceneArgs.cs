@@ -31,9 +31,9 @@ public class GameplaySceneArgs: MonoBehaviour
         if(args != null)
         {
             Debug.LogWarning("GameplaySceneArgs already exists");
-            DestroyImmediate(args);
+            DestroyImmediate(args.gameObject);
             args = null;
-            return args;
+            return Create();
         }
 
         GameObject go = new GameObject("_SceneArgs");

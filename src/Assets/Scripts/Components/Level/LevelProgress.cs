@@ -47,6 +47,7 @@ public class LevelProgress : MonoBehaviour
     void LevelChanged(int level)
 	{
 		TweenerRef.ValueF = 0f;
+		lastSep = -1;
 		// Child 0 is for background mesh
 		for (int i = SeparatorParent.childCount - 1; i >= 1; --i)
 		{
