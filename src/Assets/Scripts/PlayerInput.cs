@@ -146,7 +146,7 @@ public class PlayerInput : GlobalBehaviour<PlayerInput>, IGlobal
                 && InputAllowed(finger.Index)
                 && GlobalBehaviour<PlayerState>.Instance.DraggingAllowed
 				&& modeDrag.CheckHit(fingerPosition))
-				EnableState(EMode.Drag, finger);
+				EnableState(EMode.Drag, null);
             if (!AnyState && ShootToPointer && !modeDrag.CheckHit(fingerPosition) && LeanTouch.Fingers.Count == 1) 
 				EnableState(EMode.Shoot, null);
 		}

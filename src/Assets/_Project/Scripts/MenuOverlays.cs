@@ -143,5 +143,11 @@ public class MenuOverlays : MonoBehaviour
 		buttonDefense.gameObject.SetActive(false);
 		buttonSettings.gameObject.SetActive(false);
 		buttonComic.gameObject.SetActive(false);
+		buttonNotify.gameObject.SetActive(false);
+		stars.gameObject.SetActive(false);
+		if (debugGarvavio)
+		{
+			debugGarvavio.SetActive(false);
+		}
     }
 }

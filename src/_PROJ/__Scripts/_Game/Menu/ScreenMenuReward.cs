@@ -107,7 +107,7 @@ public class ScreenMenuReward : ScreenMenuBase
       {
          goldAnimRef.OnEarnedChanged += GoldAnim_OnEarnedChanged;
          goldAnimRef.Earned = gold;
-         goldAnimRef.Delay = 1.5f;
+         goldAnimRef.Delay = delay;
          goldAnimRef.AnimCoins();
 
          LabelGraphic.color = LabelGraphic.color.WithAlpha(1);

@@ -18,6 +18,8 @@ public class UiSoundVolume : MonoBehaviour
 		MuteMusicRef.isOn = settings.MusicMuted.Value;
 		MuteSoundRef.onValueChanged.AddListener(MuteSoundRef_OnValueChanged);
 		MuteMusicRef.onValueChanged.AddListener(MuteMusicRef_OnValueChanged);
+		VolumeSoundRef.interactable = !settings.SoundMuted.Value;
+		VolumeMusicRef.interactable = !settings.MusicMuted.Value;
 
 		isEnabling = true;
 		VolumeSoundRef.onValueChanged.AddListener(VolumeSoundRef_OnValueChanged);
