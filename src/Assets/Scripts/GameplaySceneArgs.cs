@@ -31,9 +31,7 @@ public class GameplaySceneArgs: MonoBehaviour
         if(args != null)
         {
             Debug.LogWarning("GameplaySceneArgs already exists");
-            DestroyImmediate(args.gameObject);
-            args = null;
-            return Create();
+            DestroyInstance();
         }
 
         GameObject go = new GameObject("_SceneArgs");
