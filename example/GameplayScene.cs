@@ -204,7 +204,7 @@ public static class GameplayScene
         GameObject hitGlow = B.Go("HitGlow", go.transform);
         hitGlow.SetActive(false);
         BaseDamagable hp = go.AddComponent<BaseDamagable>();
-        Base baseRef = B.Set(go.AddComponent<Base>(), "Bawkses", boxes, "BawksesDamagable", redirects, "DamagableRef", hp,
+        Base baseRef = B.Set(go.AddComponent<Base>(), "Boxes", boxes, "BoxesDamagable", redirects, "DamagableRef", hp,
             "BubbleRef", B.Add<SpriteRenderer>("Bubble", go.transform), "BarGlowRef", glow, "hitGlowRef", hitGlow);
         B.Set(hp, "BaseRef", baseRef, "BarHp", bar, "BarRenderRef", bar.gameObject.AddComponent<RepeatedRendererUGUI>());
     }

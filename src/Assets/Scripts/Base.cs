@@ -6,9 +6,9 @@ public class Base : MonoBehaviour
     [SerializeField]
     private Color HitColor = Color.red;
     [SerializeField]
-    private BoxCollider2D[] Bawkses;
+    private BoxCollider2D[] Boxes;
     [SerializeField]
-    private DamagableRedirect[] BawksesDamagable;
+    private DamagableRedirect[] BoxesDamagable;
     [SerializeField]
     private BaseDamagable DamagableRef;
     [SerializeField]
@@ -25,11 +25,11 @@ public class Base : MonoBehaviour
     private void Start()
     {
         var left = GlobalBehaviour<ScreenHelper>.Instance.EdgeRight;
-        for (int i = 0; i < Bawkses.Length; i++)
+        for (int i = 0; i < Boxes.Length; i++)
         {
-            BawksesDamagable[i].TargetRef = DamagableRef;
-            Bawkses[i].transform.position = new Vector3(left, GlobalBehaviour<RailsMgr>.Instance.Rails[i].Position, 0);
-            Bawkses[i].transform.localScale = Bawkses[i].transform.localScale.WithY(GlobalBehaviour<RailsMgr>.Instance.RailH);
+            BoxesDamagable[i].TargetRef = DamagableRef;
+            Boxes[i].transform.position = new Vector3(left, GlobalBehaviour<RailsMgr>.Instance.Rails[i].Position, 0);
+            Boxes[i].transform.localScale = Boxes[i].transform.localScale.WithY(GlobalBehaviour<RailsMgr>.Instance.RailH);
         }
     }
 
@@ -47,11 +47,11 @@ public class Base : MonoBehaviour
         hitGlowRef.SetActive(true);
     }
 
-    public void DisableBawkses()
+    public void DisableBoxes()
     {
-        for (int i = 0; i < Bawkses.Length; i++)
+        for (int i = 0; i < Boxes.Length; i++)
         {
-            Bawkses[i].enabled = false;
+            Boxes[i].enabled = false;
         }
     }
 }

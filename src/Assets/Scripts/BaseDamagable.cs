@@ -52,7 +52,7 @@ public class BaseDamagable : Damagable
 
     public override void Die()
     {
-        BaseRef.DisableBawkses();
+        BaseRef.DisableBoxes();
         base.Die();
     }
 }
