@@ -61,8 +61,7 @@ public class MultiSpriteGenerator : MonoBehaviour
         var disabledColor = new Color(0.75f, 0.75f, 0.75f);
         for (int i = 0; i < spriteChilds.Count; i++)
         {
-            var ggg = spriteChilds[i];
-            ggg.color = disabledColor;
+            spriteChilds[i].color = disabledColor;
         }
 
         Enabled = false;
@@ -73,8 +72,7 @@ public class MultiSpriteGenerator : MonoBehaviour
 
         for (int i = 0; i < spriteChilds.Count; i++)
         {
-            var ggg = spriteChilds[i];
-            ggg.color = Color.white;
+            spriteChilds[i].color = Color.white;
         }
 
         Enabled = true;

@@ -31,7 +31,7 @@ public class BehaviourPool<T> where T : MonoBehaviour, IPoolable {
 		if (count > countOld) {
 			int amount = count - countOld;
 			for (int i = 0; i < amount; i++) {
-				GameObject newChunk = GameObject.Instantiate(PrefabRef.gameObject) as GameObject;
+				GameObject newChunk = GameObject.Instantiate(PrefabRef.gameObject);
 				newChunk.transform.SetParent(PooledRef, false);
 				newChunk.SetActive(false);
 				T comp = newChunk.GetComponent (typeof (T)) as T;

@@ -65,7 +65,7 @@ public class MetaPool<TMeta, TPool, TPoolable> : GlobalBehaviour<TMeta>, IGlobal
 			TPool tPool = gameObject.AddComponent<TPool>();
 			tPool.InitGlobal = false;
 			tPool.PoolHolder = tPool.transform;
-			tPool.ActiveHolder = ((!(this.ActiveHolder != null)) ? tPool.transform : this.ActiveHolder);
+			tPool.ActiveHolder = this.ActiveHolder != null ? this.ActiveHolder : tPool.transform;
 			tPool.Prefab = prefab;
 			tPool.MaxObjects = initial;
 			tPool.Grow = grow;
@@ -135,8 +135,7 @@ public class MetaPool<TMeta, TPool, TPoolable> : GlobalBehaviour<TMeta>, IGlobal
 			MetaPoolEntry<TPoolable> prefab = this.GetPrefab(poolableType);
 			this.AddPool(poolableType, prefab.Prefab, prefab.Initial, prefab.Grow);
 		}
-		TPool result = this.GetPool(poolableType);
-		return result;
+		return this.GetPool(poolableType);
 	}
 
 	protected MetaPoolEntry<TPoolable> GetPrefab(Type poolableType)

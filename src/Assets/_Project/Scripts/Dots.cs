@@ -134,10 +134,9 @@ public class Dots : MonoBehaviour
 		levelUnlocked = GlobalBehaviour<ProfileLoader>.Instance.Active.LevelUnlocked.Value;
 		for (int i = 0; i < DotRefs.Length; i++)
 		{
-			int idxTmp = i;
-			bool unlocked = idxTmp <= levelUnlocked;
-			DotRefs[idxTmp].Level = idxTmp;
-			DotRefs[idxTmp].Unlocked = unlocked;
+			bool unlocked = i <= levelUnlocked;
+			DotRefs[i].Level = i;
+			DotRefs[i].Unlocked = unlocked;
 		}
 	}
 

@@ -48,7 +48,7 @@ public class ScreenMenuSettings : ScreenMenuBase
    {
       if (GlobalBehaviour<PrivevioServices>.Instance.GameServicesRef.IsConnected)
       {
-         GlobalBehaviour<PrivevioServices>.Instance.GameServicesRef.ShowAchievements(); ;
+         GlobalBehaviour<PrivevioServices>.Instance.GameServicesRef.ShowAchievements();
       }
    }
 
