@@ -5,14 +5,14 @@ public class UnitSounds : MonoBehaviour
 {
 	[SerializeField] protected UnitRefs Refs;
 	[EnumedArray(typeof(string), typeof(EUnitStates))]
-	private string[] sounds = new string[6];
+	private string[] sounds = new string[(int)EUnitStates.COUNT];
 	private UnitStats statsOld;
 
 	public void InitSounds()
 	{
 		if (Refs.StatsRef != statsOld)
 		{
-			for (var i = 0; i < 6; i++)
+			for (var i = 0; i < (int)EUnitStates.COUNT; i++)
 				sounds[i] = null;
 			sounds[(int)EUnitStates.Spawning] = Refs.StatsRef.SndSpawned;
 			sounds[(int)EUnitStates.Attacking] = Refs.StatsRef.SndAttack;
