@@ -21,15 +21,15 @@ public class ScreenMenuDebug : ScreenMenuBase
 
       for (int i = 0; i < DebugButtonLoad.Length; i++)
       {
-         int tmp = i + 1;
-         DebugButtonLoad[i].onClick.AddListener(() => ButtonLoad_OnClicked(tmp));
-         DebugButtonSave[i].onClick.AddListener(() => ButtonSave_OnClicked(tmp));
+         int profileId = i + 1;
+         DebugButtonLoad[i].onClick.AddListener(() => ButtonLoad_OnClicked(profileId));
+         DebugButtonSave[i].onClick.AddListener(() => ButtonSave_OnClicked(profileId));
       }
 
       for (int i = 0; i < DebugButtonReset.Length; i++)
       {
-         int tmp = i;
-         DebugButtonReset[i].onClick.AddListener(() => ButtonReset_OnClicked(tmp));
+         int profileId = i;
+         DebugButtonReset[i].onClick.AddListener(() => ButtonReset_OnClicked(profileId));
       }
 
       base.OnOpen();
