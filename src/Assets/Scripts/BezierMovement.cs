@@ -46,7 +46,7 @@ public class BezierMovement : MonoBehaviour
 
         destPoint = dest;
         destHandle = destPoint;
-        var dir = (Vector3)Random.insideUnitSphere.WithZ(0) * srcRandomRadius * dist * 1.2f;
+        var dir = Random.insideUnitSphere.WithZ(0) * srcRandomRadius * dist * 1.2f;
         if (dir.x > 0) dir.x = -dir.x;
         srcPoint = start;
         srcHandle = srcPoint + dir;
